@@ -1,0 +1,9 @@
+/// <summary>
+/// TopLeft is 0, so an unset field reads as TopLeft.
+/// </summary>
+public enum AlignPosition {
+	TopLeft,
+	TopRight,
+	BottomLeft,
+	BottomRight
+}

@@ -1,0 +1,103 @@
+using UnityEngine;
+
+public class ChangeSpriteButtonStates : MonoBehaviour
+{
+	public Sprite normalTexture,
+				  hoverTexture;
+	public bool scale,
+				sprite;
+	public float scaleValue;
+	private SpriteRenderer BG;
+	private IInput inputInterface;
+	private Vector3 currentScale;
+	private bool buttonPressedScale,
+				buttonPressedSprite;
+	
+	/// <summary>
+	/// Unsubscribes from the input manager taken in Start; if the object is disabled before Start
+	/// runs, inputInterface is still null here.
+	/// </summary>
+	void OnDisable()
+	{
+		inputInterface.onButtonHover -= ButtonPressed;
+	}
+	/// <summary>
+	/// Matching is by GameObject name, so every button sharing this name reacts to the same hover.
+	/// </summary>
+	void ButtonPressed(GameObject button)
+	{
+		if (button.name == gameObject.name)
+		{
+			buttonPressedScale = true;
+			buttonPressedSprite = true;
+		}
+	}
+	
+	void Start ()
+	{
+		BG = gameObject.GetComponent<SpriteRenderer> ();
+        
+		inputInterface = (Singleton<GameManager>.Instance.GetInputManager ());
+		inputInterface.onButtonHover += ButtonPressed;
+		currentScale = gameObject.transform.localScale;
+	}
+	/// <summary>
+	/// The hover flag is cleared after each use, so the hover sprite stays only while the input
+	/// manager keeps raising onButtonHover every frame.
+	/// </summary>
+	void ChangeSprite()
+	{
+		
+		if (buttonPressedSprite)
+		{
+			if (BG.sprite != hoverTexture)
+			{
+				BG.sprite = hoverTexture;
+			}
+		} else
+		{
+			if (BG.sprite != normalTexture)
+			{
+				BG.sprite = normalTexture;
+			}
+		}
+		buttonPressedSprite = false;
+	}
+
+
+	/// <summary>
+	/// currentScale is the scale at Start; the hover scale is set only from that rest scale, and
+	/// any other scale is reset to it when not hovered.
+	/// </summary>
+	void ChangeScale()
+	{
+		if (buttonPressedScale)
+		{
+			if (transform.localScale == currentScale)
+			{
+				transform.localScale = new Vector3(scaleValue, scaleValue, scaleValue);
+			}
+		} else
+		{
+			if (transform.localScale != currentScale)
+			{
+				transform.localScale = currentScale;
+			}
+		}
+		
+		buttonPressedScale = false;
+	}
+	
+	void Update ()
+	{
+		if (sprite)
+		{
+			ChangeSprite ();
+		}
+		if (scale)
+		{
+			ChangeScale ();
+		}
+		
+	}
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+/// <summary>
+/// Takes no arguments, so it carries no result status.
+/// </summary>
+public delegate void FullScreenAdClosed();

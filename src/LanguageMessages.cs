@@ -1,0 +1,7 @@
+/// <summary>
+/// SUCCESS is 0, so a default LanguageMessages reads as success.
+/// </summary>
+public enum LanguageMessages{
+	SUCCESS,
+	ERROR
+}

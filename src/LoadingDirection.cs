@@ -1,0 +1,10 @@
+/// <summary>
+/// Default is 0, so an unset field reads as Default.
+/// </summary>
+public enum LoadingDirection {
+	Default,
+	LeftToRight,
+	RightToLeft,
+	BottomToTop,
+	TopToBottom
+}

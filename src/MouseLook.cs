@@ -1,0 +1,51 @@
+using UnityEngine;
+
+[AddComponentMenu("Camera-Control/Mouse Look")]
+public class MouseLook : MonoBehaviour {
+	public enum RotationAxes {
+		MouseXAndY = 0, 
+		MouseX = 1, 
+		MouseY = 2
+	}
+	public RotationAxes axes = RotationAxes.MouseXAndY;
+	
+	public float sensitivityX = 15.0f;
+	public float sensitivityY = 15.0f;
+
+	public float minimumX= -360.0f;
+	public float maximumX= 360.0f;
+
+	public float minimumY= -60.0f;
+	public float maximumY= 60.0f;
+
+	float rotationY = 0.0f;
+		
+	void Update () {	
+		if (axes == RotationAxes.MouseXAndY)
+		{
+			float rotationX = transform.localEulerAngles.y + Input.GetAxis("Mouse X") * sensitivityX;
+			// Pitch is accumulated in a field, not read back from the transform, because
+			// localEulerAngles returns 0..360 and a -60..60 clamp would misbehave.
+			rotationY += Input.GetAxis("Mouse Y") * sensitivityY;
+			rotationY = Mathf.Clamp (rotationY, minimumY, maximumY);
+			// Pitch is negated so that pushing the mouse up looks up.
+			transform.localEulerAngles = new Vector3(-rotationY, rotationX, 0);
+		}
+		else if (axes == RotationAxes.MouseX)
+		{
+			transform.Rotate(0, Input.GetAxis("Mouse X") * sensitivityX, 0);
+		}
+		else
+		{
+			rotationY += Input.GetAxis("Mouse Y") * sensitivityY;
+			rotationY = Mathf.Clamp (rotationY, minimumY, maximumY);
+			transform.localEulerAngles = new Vector3(-rotationY, transform.localEulerAngles.y, 0);
+		}
+	}
+	
+	void Start () {
+		// Make the rigid body not change rotation
+		if (rigidbody)
+			rigidbody.freezeRotation = true;
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class PossibleLevelTextures : MonoBehaviour
+{
+	public Sprite lockedTexture,
+					availableTexture,
+					selectedTexture,
+					doneTexture,
+					specialTexture;
+}

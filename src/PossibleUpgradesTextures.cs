@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class PossibleUpgradesTextures : MonoBehaviour
+{
+	public Sprite defaultTexture,
+				  selectedTexture,
+				buyTexture,unavailableTexture;
+}

@@ -1,0 +1,4 @@
+/// <summary>
+/// Counterpart of ScreenControllPressed, raised with the same key on release.
+/// </summary>
+public delegate void ScreenControllReleased(Keys key);

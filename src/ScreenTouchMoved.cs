@@ -1,0 +1,6 @@
+using UnityEngine;
+
+/// <summary>
+/// Receives the moved touch position together with a button GameObject.
+/// </summary>
+public delegate void ScreenTouchMoved(Vector2 position, GameObject button);
