@@ -1,30 +1,5 @@
 using UnityEngine;
 using System.Xml.Serialization;
-using Sellevel.SerializableTypes;
-public enum GUIInterfaceNames
-{
-		pregameScreen,
-		replayLevelPopup,
-		startMenu,
-		pauseMenu,
-		starScreen,
-		selectLevel,
-		howToPlay,
-		iapMenu,
-		promotionPopup,
-		optionsMenu,
-		dailyBonusPopup,
-		gameCenterPopup,
-		noMoneyPopup,
-	
-		unlockTruckPopup,
-};
-
-public enum LoadingGraphics
-{
-		LoadingPrefab,
-};
-
 /// <summary>
 /// Persistent service hub for the game: Start builds each manager, and StartGameManager then runs
 /// the intro chain logo, ad step, video and first interface, moved forward by flags that Update
@@ -371,7 +346,7 @@ public class GameManager : Singleton<GameManager>
 		
 				
 				// The cloud path only subscribes for the result; on any result other than
-				// LoadingFinished, CloudLoadingIsDone falls back to the local load.
+				// SUCCESS, CloudLoadingIsDone falls back to the local load.
 				if (useCloudSave)
 						LoadCloudData ();
 				else
@@ -567,7 +542,7 @@ public class GameManager : Singleton<GameManager>
 				DebugMessages.Write ("cloud load event received-> " + error);
 		
 				// A failed cloud load falls back to the local save instead of stopping startup.
-				if (error == LoadMessages.LoadingFinished)
+				if (error == LoadMessages.SUCCESS)
 						saveLoaded = true;
 				else
 						LoadLocalData ();
@@ -579,7 +554,7 @@ public class GameManager : Singleton<GameManager>
 				saveManger.onLoadingDone -= LocalLoadingIsDone;
 				DebugMessages.Write ("load event received-> " + error);
 				// On any other result saveLoaded stays false and no retry happens.
-				if (error == LoadMessages.LoadingFinished) {
+				if (error == LoadMessages.SUCCESS) {
 						saveLoaded = true;
 				}
 		}

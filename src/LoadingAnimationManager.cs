@@ -1,7 +1,5 @@
 using UnityEngine;
 
-public delegate void PositiveTransitionDone();
-public delegate void NegativeTransitionDone();
 
 /// <summary>
 /// Slides a loading graphic in from one screen edge to the popup camera's centre, then out past the

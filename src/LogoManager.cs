@@ -1,6 +1,5 @@
 using UnityEngine;
 
-public delegate void LogoAnimationComplete();
 
 
 public class LogoManager : MonoBehaviour, ILogo {

@@ -9,6 +9,14 @@ public class PlayerController : MonoBehaviour,IPlayer
     public event PlayerIsDead onPlayerIsDead;
 	#endregion
 	
+	public void TriggerPlayerIsDeadEvent()
+	{
+		if (onPlayerIsDead != null)
+		{
+			onPlayerIsDead();
+		}
+	}
+	
 	public void Move(UserInput input)
 	{
 		if (input.up)

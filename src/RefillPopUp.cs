@@ -168,7 +168,7 @@ public class RefillPopUp : GenericPopup
         gameStatus.AddFuel(1);
         gameStatus.TriggerApplyFuelEvent();
         gameStatus.SaveGameStatus();
-        if (gameStatus.refill == GameStatus.Refill.restartLevel)
+        if (gameStatus.refill == GameStatus.Refill.inGameInterface)
         {
             loader.LoadNewScene("Level" + selectedLevel, true, LoadingDirection.Default, LoadingGraphics.LoadingPrefab.ToString());
         }

@@ -5,7 +5,6 @@ using System.IO;
 using System.Runtime.Serialization;
 using System.Reflection;
 
-public delegate void  LoadingDone(LoadMessages errorMessage);
 
 /// <summary>
 /// Stores base64 BinaryFormatter data in PlayerPrefs. GameProperties go under serializedData plus

@@ -1,0 +1,110 @@
+using System.Collections.Generic;
+using System.Xml;
+using UnityEngine;
+
+/// <summary>
+/// Reads the texts of the current language from an XML TextAsset laid out as
+/// texts/language[@id]/text[@id], and writes them into TextMeshes, wrapped to a width if asked.
+/// </summary>
+public class TextManager : IMultilanguage {
+
+	public event ChangeLanguage onChangeLanguage;
+
+	private SuportedLanguages currentLanguage = SuportedLanguages.EN;
+	private string xmlName;
+	private Dictionary<string, string> texts = new Dictionary<string, string> ();
+
+	public void TriggerChangeLanguageEvent ()
+	{
+		if ( onChangeLanguage != null ) {
+			onChangeLanguage ();
+		}
+	}
+
+	/// <summary>
+	/// Once texts were read, a new language reloads them and raises onChangeLanguage.
+	/// </summary>
+	public void SetCurrentLanguage ( SuportedLanguages currentLang )
+	{
+		bool changed = currentLang != currentLanguage;
+		currentLanguage = currentLang;
+		if ( changed && xmlName != null ) {
+			ReadXML ( xmlName );
+			TriggerChangeLanguageEvent ();
+		}
+	}
+
+	/// <summary>
+	/// A language missing from the file falls back to English.
+	/// </summary>
+	public void ReadXML ( string _xmlName = "GameTextXML" )
+	{
+		xmlName = _xmlName;
+		texts.Clear ();
+		TextAsset asset = Resources.Load ( xmlName ) as TextAsset;
+		if ( asset == null ) {
+			Debug.LogError ( "Text file " + xmlName + " not found" );
+			return;
+		}
+
+		XmlDocument document = new XmlDocument ();
+		document.LoadXml ( asset.text );
+		XmlNode language = document.SelectSingleNode ( "/texts/language[@id='" + currentLanguage + "']" );
+		if ( language == null ) {
+			language = document.SelectSingleNode ( "/texts/language[@id='" + SuportedLanguages.EN + "']" );
+		}
+		if ( language == null ) {
+			Debug.LogError ( "No texts for " + currentLanguage + " in " + xmlName );
+			return;
+		}
+
+		foreach ( XmlNode text in language.SelectNodes ( "text" ) ) {
+			texts [text.Attributes ["id"].Value] = text.InnerText.Trim ();
+		}
+	}
+
+	/// <summary>
+	/// An unknown id is logged and given back as the text.
+	/// </summary>
+	public string GetText ( string stringId )
+	{
+		string text;
+		if ( texts.TryGetValue ( stringId, out text ) ) {
+			return text;
+		}
+		Debug.LogWarning ( "No text for id " + stringId );
+		return stringId;
+	}
+
+	public void GetTextWithoutFormating ( string stringId, TextMesh mesh )
+	{
+		mesh.text = GetText ( stringId );
+	}
+
+	/// <summary>
+	/// Breaks the text between words so no line is wider than width (in world units) where the
+	/// mesh measures it; a single word wider than that keeps a line of its own.
+	/// </summary>
+	public void GetTextToMatchWidth ( string stringId, TextMesh mesh, float width )
+	{
+		string[] words = GetText ( stringId ).Split ( new char[] { ' ', '\n' }, System.StringSplitOptions.RemoveEmptyEntries );
+		string result = "";
+		string line = "";
+		for ( int i = 0; i < words.Length; i++ ) {
+			string candidate = line.Length == 0 ? words [i] : line + " " + words [i];
+			mesh.text = candidate;
+			if ( line.Length > 0 && mesh.renderer.bounds.size.x > width ) {
+				result += line + "\n";
+				line = words [i];
+			} else {
+				line = candidate;
+			}
+		}
+		mesh.text = result + line;
+	}
+
+	public void GetTextToMatchCollider ( string stringId, TextMesh mesh )
+	{
+		GetTextToMatchWidth ( stringId, mesh, mesh.GetComponent<BoxCollider> ().bounds.size.x );
+	}
+}

@@ -1,0 +1,11 @@
+// Stand-in for the Unibill store plug-in (Unibiller, PurchasableItem): there is no store, so nothing is owned or bought.
+public class PurchasableItem {
+}
+
+public static class Unibiller {
+	public static bool Initialised { get; private set; }
+
+	public static void Initialise (PurchasableItem[] items) {
+		Initialised = true;
+	}
+}

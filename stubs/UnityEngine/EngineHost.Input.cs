@@ -1,0 +1,25 @@
+// Stand-in host part (no engine counterpart): the host sets input, screen, platform, connection and language, and reads what Handheld and Cursor were given.
+using System.Collections.Generic;
+
+namespace UnityEngine {
+	public static partial class EngineHost {
+		// Input set here is seen from the next frame on.
+		public static void SetKey (KeyCode key, bool down) { Input.SetKey (key, down); }
+		public static void SetMouse (Vector3 position) { Input.SetMouse (position); }
+		public static void SetMouseButton (bool down) { Input.SetMouseButton (down); }
+		// Touches last until replaced: the next frames carry them on as Stationary, and drop Ended or Canceled ones.
+		public static void SetTouches (params Touch[] touches) { Input.SetTouches (touches); }
+		public static void SetAxis (string name, float value) { Input.SetAxis (name, value); }
+
+		public static void SetScreen (int width, int height) { Screen.Set (width, height, Screen.dpi); }
+		public static void SetScreen (int width, int height, float dpi) { Screen.Set (width, height, dpi); }
+
+		public static void SetPlatform (RuntimePlatform platform) { Application.platformValue = platform; }
+		public static void SetInternet (NetworkReachability reachability) { Application.reachabilityValue = reachability; }
+		public static void SetSystemLanguage (SystemLanguage language) { Application.languageValue = language; }
+
+		public static bool ActivityIndicatorShown { get { return Handheld.activityIndicator; } }
+		public static IList<string> PlayedMovies { get { return Handheld.movies.AsReadOnly (); } }
+		public static Texture2D CursorTexture { get { return Cursor.texture; } }
+	}
+}
