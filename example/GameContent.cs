@@ -18,11 +18,14 @@ public static partial class GameContent
 		EngineHost.RegisterPrefab ("Popups/ExitConfirmation_Popup", BuildExitConfirmationPopup);
 		RegisterMenus ();
 		RegisterLevels ();
+		RegisterLevelInterface ();
 	}
 
-	/// <summary>The other content parts: the menu screens and popups, and the levels.</summary>
+	/// <summary>The other content parts: the menu screens and popups, the level scenes with their
+	/// trucks, and the in-game interface with its popups.</summary>
 	static partial void RegisterMenus ();
 	static partial void RegisterLevels ();
+	static partial void RegisterLevelInterface ();
 
 	/// <summary>Builds the boot scene: GameManager with its sounds, the two GUI cameras and the ads
 	/// manager; GameManager.Start then runs on the first frame.</summary>

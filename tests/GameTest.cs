@@ -16,6 +16,11 @@ public abstract class GameTest : IDisposable
 		Environment.SetEnvironmentVariable ("UNITY_PLAYERPREFS", prefsFile);
 		File.Delete (prefsFile);
 		GameContent.Setup ();
+		// The plug-ins' and the game's statics outlive the engine world.
+		AdmobAdAgent.ResetState ();
+		GA.Events.Clear ();
+		AssetsLoaderManager.currentRestarts = 0;
+		GenericInterfaceController.nrEvenimente = 0;
 	}
 
 	public void Dispose ()
