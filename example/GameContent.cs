@@ -135,6 +135,8 @@ public static partial class GameContent
 	static GameObject BuildLoadingPrefab ()
 	{
 		GameObject root = new GameObject ("LoadingPrefab");
+		// It covers the screen across a scene load.
+		root.AddComponent<DontDestroyOnLoad> ();
 		GameObject background = Child (root, "LoadingBackground", 0, 0);
 		background.transform.localScale = new Vector3 (18, 10, 1);
 		background.AddComponent<SpriteRenderer> ().sprite = new Sprite ();

@@ -21,6 +21,7 @@ public static class Program
 				Console.Error.WriteLine ("no active button named " + line);
 			// Lets transitions and popups finish before the next command.
 			EngineHost.Step (90);
+			Console.WriteLine (GameContent.DescribeScreen ());
 		}
 		return 0;
 	}

@@ -408,7 +408,9 @@ public class CheckParking : MonoBehaviour
 
     private void UpdateParking()
     {
-        truck.onAnimationComplete -= UpdateParking;
+        // Only the fire truck has a FireTruck, and only the parking without cargo subscribed to it.
+        if (truck != null)
+            truck.onAnimationComplete -= UpdateParking;
         parkingComplete = false;
         currentNrParking++;
         LevelManager.Instance.parkingAnimationState = false;

@@ -149,9 +149,13 @@ public class RefillPopUp : GenericPopup
 
     public void WatchVideo()
     {
+        AdmobAdAgent.OnAdViewed += OnAdViewed;
+        AdmobAdAgent.OnAdEnded += OnAdEnded;
+        AdmobAd.Instance().ShowRewardedVideo();
     }
     void OnAdEnded()
     {
+        AdmobAdAgent.OnAdEnded -= OnAdEnded;
         Debug.Log("VideoOnAdEnded");
     }
     /// <summary>
@@ -160,6 +164,7 @@ public class RefillPopUp : GenericPopup
     /// </summary>
     private void OnAdViewed(float watchedSeconds, float videoDurationSeconds, bool isCompletedView)
     {
+        AdmobAdAgent.OnAdViewed -= OnAdViewed;
         Debug.Log("VideoOnAdViewed");
 
         ClosePopup();

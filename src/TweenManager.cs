@@ -9,7 +9,9 @@ public class TweenManager : ITweenAnimation {
 
 	public void MakeTween ( MoveTween tweenType, GameObject objToTween, float customX = 1f, float customY = 1f, float customZ = 1f, float customTime = 1f, iTween.EaseType easeType = iTween.EaseType.linear, bool isLocal = false, string OnCompleteMethod = "OnCompleteTween", GameObject onCompleteTarget = null, float customTweenDelay = 0f, string customTweenName = "" )
 	{
-		Hashtable args = iTween.Hash ( "position", new Vector3 ( customX, customY, customZ ), "time", customTime, "delay", customTweenDelay, "easetype", easeType, "islocal", isLocal, "oncomplete", OnCompleteMethod );
+		// Moves run on real time, so a scene load started from the pause menu (time scale 0) still
+		// slides its loading graphic.
+		Hashtable args = iTween.Hash ( "position", new Vector3 ( customX, customY, customZ ), "time", customTime, "delay", customTweenDelay, "easetype", easeType, "islocal", isLocal, "oncomplete", OnCompleteMethod, "ignoretimescale", true );
 		AddOptional ( args, onCompleteTarget, customTweenName );
 
 		if ( tweenType == MoveTween.MoveTo ) {

@@ -1,4 +1,4 @@
-// Stand-in for the AdMob plug-in (AdmobAd, AdmobAdAgent): no ad is served; loads answer with their receive event a frame later and shows are held for reading.
+// Stand-in for the AdMob plug-in (AdmobAd, AdmobAdAgent): no ad is served; loads answer with their receive event a frame later and shows are held for reading; a rewarded video reports a completed view a frame later.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -63,13 +63,21 @@ public class AdmobAd {
 		interstitialShowing = true;
 		interstitialsShown++;
 	}
+
+	// No video plays: the agent reports a completed view in its next Update.
+	public void ShowRewardedVideo () {
+		AdmobAdAgent.Queue (AdmobAdAgent.Kind.RewardedVideo);
+	}
 }
 
 // Hidden runner that raises the receive events of pending loads in its next Update.
 public class AdmobAdAgent : MonoBehaviour {
-	internal enum Kind { Banner, Interstitial }
+	internal enum Kind { Banner, Interstitial, RewardedVideo }
 
 	public static event Action OnReceiveAd, OnReceiveAdInterstitial, OnDismissScreenInterstitial;
+	// Rewarded video: seconds watched, video length, completed; then the video ended.
+	public static event Action<float, float, bool> OnAdViewed;
+	public static event Action OnAdEnded;
 
 	static readonly List<Kind> pending = new List<Kind> ();
 	static AdmobAdAgent runner;
@@ -95,7 +103,8 @@ public class AdmobAdAgent : MonoBehaviour {
 
 	// Host/test hook: drops subscribers, pending loads and the held ad state.
 	public static void ResetState () {
-		OnReceiveAd = OnReceiveAdInterstitial = OnDismissScreenInterstitial = null;
+		OnReceiveAd = OnReceiveAdInterstitial = OnDismissScreenInterstitial = OnAdEnded = null;
+		OnAdViewed = null;
 		pending.Clear ();
 		AdmobAd.Forget ();
 	}
@@ -104,6 +113,13 @@ public class AdmobAdAgent : MonoBehaviour {
 		Kind[] due = pending.ToArray ();
 		pending.Clear ();
 		foreach (Kind kind in due) {
+			if (kind == Kind.RewardedVideo) {
+				if (OnAdViewed != null)
+					OnAdViewed (0, 0, true);
+				if (OnAdEnded != null)
+					OnAdEnded ();
+				continue;
+			}
 			Action handler = kind == Kind.Banner ? OnReceiveAd : OnReceiveAdInterstitial;
 			if (handler != null)
 				handler ();

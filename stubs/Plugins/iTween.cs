@@ -1,4 +1,4 @@
-// Stand-in for the iTween plug-in: one component per tweened object eases its position or colour to a target, then sends the oncomplete message.
+// Stand-in for the iTween plug-in: one component per tweened object eases its position or colour to a target (in scaled time, or in frame time with "ignoretimescale"), then sends the oncomplete message.
 using System;
 using System.Collections;
 using UnityEngine;
@@ -7,7 +7,7 @@ public class iTween : MonoBehaviour {
 	public enum EaseType { linear, easeInOutExpo }
 
 	Hashtable args;
-	bool running, begun, colour, isLocal;
+	bool running, begun, colour, isLocal, realTime;
 	float clock, delay, time;
 	EaseType ease;
 	Vector3 startPosition, endPosition;
@@ -32,6 +32,7 @@ public class iTween : MonoBehaviour {
 		tween.args = new Hashtable (args, StringComparer.OrdinalIgnoreCase);
 		tween.colour = colour;
 		tween.isLocal = tween.args["islocal"] != null && Convert.ToBoolean (tween.args["islocal"]);
+		tween.realTime = tween.args["ignoretimescale"] != null && Convert.ToBoolean (tween.args["ignoretimescale"]);
 		tween.time = Number (tween.args["time"], 1f);
 		tween.delay = Number (tween.args["delay"], 0f);
 		tween.ease = Ease (tween.args["easetype"]);
@@ -72,7 +73,7 @@ public class iTween : MonoBehaviour {
 	void Update () {
 		if (!running)
 			return;
-		clock += Time.deltaTime;
+		clock += realTime ? EngineHost.FrameLength : Time.deltaTime;
 		if (clock < delay)
 			return;
 		if (!begun)

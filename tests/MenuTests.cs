@@ -1,0 +1,216 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class MenuTests : GameTest
+{
+	static GameStatus Status { get { return GameManager.Instance.GetGameStatus (); } }
+
+	static void Go (string button, string screen)
+	{
+		GameContent.lastLoadedInterface = null;
+		Press (button);
+		Assert.True (GameContent.StepUntil (() => GameContent.lastLoadedInterface == screen, 600));
+	}
+
+	static void Press (string button)
+	{
+		Assert.True (GameContent.Press (button), button);
+		Step (2);
+	}
+
+	static TextMesh Text (string name) { return GameObject.Find (name).GetComponent<TextMesh> (); }
+
+	static bool Open (string popup) { return GameObject.Find (popup) != null; }
+
+	static string Look (int level) { return GameObject.Find ("Level_" + level).GetComponent<SpriteRenderer> ().sprite.name; }
+
+	static int FullLines () { return Enumerable.Range (0, 5).Count (i => GameObject.Find ("FuelLine_" + i).GetComponent<SpriteRenderer> ().sprite.name == "FuelFull"); }
+
+	static GameProperties SavedGame () { return ((ISave<GameProperties>)new SaveManager ()).Load (0); }
+
+	[Fact]
+	public void SettingsTogglesSoundAndControlSavesOnLeavingAndResetDeletesThePrefs ()
+	{
+		Assert.True (GameContent.Boot ());
+		Go ("SettingsButton_TitleScreen", "Settings");
+		TextMesh music = Text ("MusicStatusText"), fx = Text ("SoundStatusText"), control = Text ("ControlText");
+		Assert.Equal (("On", "On", "Steering wheel"), (music.text, fx.text, control.text));
+		Assert.Equal (new Color (0, 1, 0), music.color);
+
+		Press ("MusicButton_Settings");
+		Press ("SoundButton_Settings");
+		Press ("ControlButton_Settings");
+		Assert.Equal (("Off", "Off", "Arrow buttons"), (music.text, fx.text, control.text));
+		Assert.Equal (new Color (1, 0, 0), fx.color);
+		ISound sound = GameManager.Instance.GetSoundManager ();
+		Assert.Equal ((0f, false, 0f, false), (sound.GetMusicVolume (), sound.GetMusicStatus (), sound.GetFxVolume (), sound.GetFxStatus ()));
+
+		Go ("CloseButton_Settings", "TitleScreen");
+		GeneralProperties saved = new SaveManager ().Load (0);
+		Assert.Equal ((0f, 0f, false), (saved.musicVolume, saved.fxVolume, saved.isSteeringWheel));
+
+		// The screen shows the sound manager's state; Reset wipes every preference, leaving saves again.
+		Go ("SettingsButton_TitleScreen", "Settings");
+		Assert.Equal ("Off", Text ("MusicStatusText").text);
+		Press ("MusicButton_Settings");
+		Assert.Equal ("On", Text ("MusicStatusText").text);
+		Press ("ResetButton_Settings");
+		Assert.False (PlayerPrefs.HasKey ("serializedDataGeneral0"));
+		GameContent.PressBack ();
+		Assert.True (GameContent.StepUntil (() => GameContent.lastLoadedInterface == "TitleScreen", 600));
+		Assert.Equal (1f, new SaveManager ().Load (0).musicVolume);
+	}
+
+	[Fact]
+	public void LevelSelectShowsEachLevelsStateAndStartsALevelOnlyWithFuel ()
+	{
+		Assert.True (GameContent.Boot ());
+		Status.SetCurrentLevel (3);
+		Status.SetFuel (0);
+		Status.saves[0].levels[0].starsAchieved = 3;
+		Status.saves[0].levels[1].starsAchieved = 1;
+		Go ("PlayButton_TitleScreen", "SelectLevel");
+		Assert.Equal (("Done", "Done", "Done", "Selected", "Locked"), (Look (0), Look (1), Look (2), Look (3), Look (4)));
+		Transform level0 = GameObject.Find ("Level_0").transform.parent;
+		Assert.NotNull (level0.Find ("3Stars(Clone)"));
+		Assert.NotNull (GameObject.Find ("Level_1").transform.parent.Find ("1Stars(Clone)"));
+		Assert.Null (GameObject.Find ("Level_4_Text"));
+		Assert.NotNull (GameObject.Find ("Level_4_Locked"));
+		Assert.Null (GameObject.Find ("Level_3_Locked"));
+
+		// A locked button takes no click; with no fuel a level opens the refill popup.
+		Press ("Level_4");
+		Assert.False (Open ("Refill_Popup"));
+		Press ("Level_2");
+		Assert.True (Open ("Refill_Popup"));
+		Assert.Equal (("Selected", "Available"), (Look (2), Look (3)));
+		Assert.Equal (1, Enumerable.Range (0, level0.childCount).Count (i => level0.GetChild (i).name == "3Stars(Clone)"));
+		Press ("CloseButton_RefillPopUp");
+		Assert.False (Open ("Refill_Popup"));
+
+		Go ("BackButton_NavBar", "TitleScreen");
+		Status.SetFuel (1);
+		Go ("PlayButton_TitleScreen", "SelectLevel");
+		Go ("Level_2", "Level2");
+		Assert.Equal ("Level2", Application.loadedLevelName);
+		Assert.Equal (2, Status.GetSelectedLevel ());
+	}
+
+	[Fact]
+	public void RatePopupOpensAtLevelFourUntilEitherButtonTurnsItOff ()
+	{
+		Assert.True (GameContent.Boot ());
+		Status.SetCurrentLevel (4);
+		Go ("PlayButton_TitleScreen", "SelectLevel");
+		Press ("LaterButton_BuyPopup");
+		Assert.False (Open ("Rate_Popup"));
+		Assert.Empty (EngineHost.OpenedUrls);
+		Assert.False (Status.savedProperties.showRate);
+
+		Go ("BackButton_NavBar", "TitleScreen");
+		Status.savedProperties.showRate = true;
+		Go ("PlayButton_TitleScreen", "SelectLevel");
+		Press ("RateButton_BuyPopup");
+		Assert.Equal (new[] { "market://details?id=com.qualelix.parkingusa" }, EngineHost.OpenedUrls);
+		Assert.False (Open ("Rate_Popup"));
+		Assert.False (Status.savedProperties.showRate);
+
+		Go ("BackButton_NavBar", "TitleScreen");
+		Go ("PlayButton_TitleScreen", "SelectLevel");
+		Assert.False (Open ("Rate_Popup"));
+	}
+
+	[Fact]
+	public void NavigationBarShowsMoneyAndFuelInStepAndGasOpensTheRefill ()
+	{
+		Assert.True (GameContent.Boot ());
+		Status.AddCoins (1234);
+		Status.SetFuel (2);
+		Go ("PlayButton_TitleScreen", "SelectLevel");
+		Assert.Equal ("1234 $", Text ("MoneyText").text);
+		Assert.Equal (2, FullLines ());
+		Status.AddFuel (1);
+		Status.TriggerApplyFuelEvent ();
+		Assert.Equal (3, FullLines ());
+
+		Press ("GasButton_NavBar");
+		Assert.True (Open ("Refill_Popup"));
+		Assert.Equal ((GameStatus.Refill.addFuel, "NavigationBar(Clone)"), (Status.refill, Status.GetLastInterface ()));
+	}
+
+	[Fact]
+	public void RefillBuysFuelWhileTheMoneyLastsThenTheInfoPopupLeadsBackToIt ()
+	{
+		Assert.True (GameContent.Boot ());
+		Status.SetFuel (0);
+		Status.AddCoins (6000);
+		Go ("PlayButton_TitleScreen", "SelectLevel");
+		Press ("Level_0");
+		Press ("pack5");
+		Assert.Equal ((1, 3000, 1), (Status.GetFuel (), Status.GetTotalCoins (), FullLines ()));
+		Press ("pack5");
+		Assert.Equal ((2, 0), (SavedGame ().fuel, SavedGame ().totalCoins));
+		Assert.True (Open ("Refill_Popup"));
+
+		Press ("pack5");
+		Assert.False (Open ("Refill_Popup"));
+		Assert.Equal ("You don`t have enough money", Text ("ShowText").text);
+		Assert.Equal (2, Status.GetFuel ());
+		Press ("CloseButton_InfoPopUp");
+		Assert.False (Open ("Info_Popup"));
+		Assert.True (Open ("Refill_Popup"));
+		Press ("CloseButton_RefillPopUp");
+		Assert.False (Open ("Refill_Popup"));
+
+		// Level select has input again and counts the fuel bought.
+		Go ("Level_0", "Level0");
+	}
+
+	[Fact]
+	public void AWatchedVideoGrantsOneFuelOnceAndInGameRestartsTheLevel ()
+	{
+		Assert.True (GameContent.Boot ());
+		Status.SetFuel (1);
+		Go ("PlayButton_TitleScreen", "SelectLevel");
+		Press ("GasButton_NavBar");
+		Press ("WatchVideoButton_RefillPopup");
+		Assert.False (Open ("Refill_Popup"));
+		Assert.Equal ((2, 2, 2), (Status.GetFuel (), SavedGame ().fuel, FullLines ()));
+		Assert.Contains ("VideoAd:Completed", GA.Events);
+		// The handlers are gone with the popup: another video grants nothing.
+		AdmobAd.Instance ().ShowRewardedVideo ();
+		Step (2);
+		Assert.Equal (2, Status.GetFuel ());
+
+		// In game (as the HUD leaves the status) a watched video restarts the selected level.
+		Status.refill = GameStatus.Refill.inGameInterface;
+		Status.SetSelectedLevel (3);
+		GameManager.Instance.GetAssetLoader ().LoadPopup ("Refill_Popup", null);
+		Step (2);
+		Go ("WatchVideoButton_RefillPopup", "Level3");
+		Assert.Equal (3, Status.GetFuel ());
+	}
+
+	[Fact]
+	public void BuyAccessoryAndAreYouSurePopupsCloseOrLoadTheShop ()
+	{
+		Assert.True (GameContent.Boot ());
+		TitleScreenController title = GameObject.Find ("TitleScreen").GetComponent<TitleScreenController> ();
+		foreach (string button in new[] { "YesButton_AreYouSurePopup", "CancelButton_AreYouSurePopup", "LevelSelectButton_BuyAccesoryPopup" }) {
+			string popup = button.Contains ("AreYouSure") ? "AreYouSure_Popup" : "BuyAccesory_Popup";
+			title.LoadPopup (popup, title.gameObject);
+			Step (2);
+			Press (button);
+			Assert.False (Open (popup), button);
+		}
+
+		title.LoadPopup ("BuyAccesory_Popup", title.gameObject);
+		Step (2);
+		Go ("ShopButton_BuyAccesoryPopup", "Shop");
+		Assert.Equal ("MainScene", Application.loadedLevelName);
+		Assert.True (Open ("Shop"));
+		Assert.False (Open ("BuyAccesory_Popup"));
+	}
+}
