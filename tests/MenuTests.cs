@@ -1,4 +1,3 @@
-using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -169,7 +168,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void AWatchedVideoGrantsOneFuelOnceAndInGameRestartsTheLevel ()
+	public void AWatchedVideoGrantsOneFuelOnce ()
 	{
 		Assert.True (GameContent.Boot ());
 		Status.SetFuel (1);
@@ -179,18 +178,34 @@ public class MenuTests : GameTest
 		Assert.False (Open ("Refill_Popup"));
 		Assert.Equal ((2, 2, 2), (Status.GetFuel (), SavedGame ().fuel, FullLines ()));
 		Assert.Contains ("VideoAd:Completed", GA.Events);
-		// The handlers are gone with the popup: another video grants nothing.
+		// The handlers went with the popup: another video grants nothing.
 		AdmobAd.Instance ().ShowRewardedVideo ();
 		Step (2);
 		Assert.Equal (2, Status.GetFuel ());
+	}
 
-		// In game (as the HUD leaves the status) a watched video restarts the selected level.
-		Status.refill = GameStatus.Refill.inGameInterface;
-		Status.SetSelectedLevel (3);
-		GameManager.Instance.GetAssetLoader ().LoadPopup ("Refill_Popup", null);
-		Step (2);
-		Go ("WatchVideoButton_RefillPopup", "Level3");
-		Assert.Equal (3, Status.GetFuel ());
+	[Fact]
+	public void InGameRefillCloseAndBackReturnToThePauseMenuAndAVideoOrABuyRestartsTheLevel ()
+	{
+		Assert.NotNull (GameContent.StartLevel (0));
+		Status.SetFuel (0);
+		Status.AddCoins (3000);
+		Press ("MenuButton_InGameInterface");
+		Press ("RestartButton_InGameMenuPopup");
+		Press ("CloseButton_RefillPopUp");
+		Assert.Equal ((false, true), (Open ("Refill_Popup"), Open ("InGameMenu_Popup")));
+		Press ("RestartButton_InGameMenuPopup");
+		GameContent.PressBack ();
+		Assert.Equal ((false, true), (Open ("Refill_Popup"), Open ("InGameMenu_Popup")));
+
+		// The new fuel is spent on the restart.
+		Press ("RestartButton_InGameMenuPopup");
+		Go ("WatchVideoButton_RefillPopup", "Level0");
+		Assert.Equal (0, Status.GetFuel ());
+		Press ("MenuButton_InGameInterface");
+		Press ("RestartButton_InGameMenuPopup");
+		Go ("pack5", "Level0");
+		Assert.Equal ((0, 0), (Status.GetFuel (), Status.GetTotalCoins ()));
 	}
 
 	[Fact]
