@@ -10,12 +10,12 @@ public class AdmobAd {
 	static AdmobAd instance;
 
 	public string adUnitId;
-	public string bannerId, interstitialId;
+	public string bannerId;
 	public BannerAdType bannerType;
 	public AdLayout bannerLayout;
 	public Vector2 bannerOffset;
 	public bool bannerShown, interstitialShowing;
-	public int bannerLoads, interstitialLoads, bannersShown, interstitialsShown;
+	public int interstitialsShown;
 
 	public static AdmobAd Instance () {
 		if (instance == null)
@@ -40,13 +40,11 @@ public class AdmobAd {
 		bannerType = type;
 		bannerLayout = layout;
 		bannerOffset = offset;
-		bannerLoads++;
 		AdmobAdAgent.Queue (AdmobAdAgent.Kind.Banner);
 	}
 
 	public void ShowBannerAd () {
 		bannerShown = true;
-		bannersShown++;
 	}
 
 	public void DestroyBannerAd () {
@@ -54,8 +52,6 @@ public class AdmobAd {
 	}
 
 	public void LoadInterstitialAd (bool forTablets) {
-		interstitialId = adUnitId;
-		interstitialLoads++;
 		AdmobAdAgent.Queue (AdmobAdAgent.Kind.Interstitial);
 	}
 

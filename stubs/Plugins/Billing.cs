@@ -3,9 +3,6 @@ public class PurchasableItem {
 }
 
 public static class Unibiller {
-	public static bool Initialised { get; private set; }
-
 	public static void Initialise (PurchasableItem[] items) {
-		Initialised = true;
 	}
 }

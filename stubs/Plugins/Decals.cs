@@ -21,10 +21,8 @@ namespace Edelweiss.DecalSystem {
 	}
 
 	public class Decals : MonoBehaviour {
-		public DecalsMeshRenderer CreatedMeshRenderer { get; private set; }
-
 		protected void Start () {
-			CreatedMeshRenderer = AddDecalsMeshRendererComponentToGameObject (RendererHolder (transform, "Decals Mesh Renderer"));
+			AddDecalsMeshRendererComponentToGameObject (RendererHolder (transform, "Decals Mesh Renderer"));
 		}
 
 		protected virtual DecalsMeshRenderer AddDecalsMeshRendererComponentToGameObject (GameObject a_GameObject) {
@@ -39,10 +37,8 @@ namespace Edelweiss.DecalSystem {
 	}
 
 	public class SkinnedDecals : MonoBehaviour {
-		public SkinnedDecalsMeshRenderer CreatedMeshRenderer { get; private set; }
-
 		protected void Start () {
-			CreatedMeshRenderer = AddSkinnedDecalsMeshRendererComponentToGameObject (Decals.RendererHolder (transform, "Skinned Decals Mesh Renderer"));
+			AddSkinnedDecalsMeshRendererComponentToGameObject (Decals.RendererHolder (transform, "Skinned Decals Mesh Renderer"));
 		}
 
 		protected virtual SkinnedDecalsMeshRenderer AddSkinnedDecalsMeshRendererComponentToGameObject (GameObject a_GameObject) {

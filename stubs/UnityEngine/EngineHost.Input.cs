@@ -1,6 +1,4 @@
-// Stand-in host part (no engine counterpart): the host sets input, screen, platform, connection and language, and reads what Handheld and Cursor were given.
-using System.Collections.Generic;
-
+// Stand-in host part (no engine counterpart): the host sets input, screen, platform and connection, and reads the cursor the game set.
 namespace UnityEngine {
 	public static partial class EngineHost {
 		// Input set here is seen from the next frame on.
@@ -16,10 +14,7 @@ namespace UnityEngine {
 
 		public static void SetPlatform (RuntimePlatform platform) { Application.platformValue = platform; }
 		public static void SetInternet (NetworkReachability reachability) { Application.reachabilityValue = reachability; }
-		public static void SetSystemLanguage (SystemLanguage language) { Application.languageValue = language; }
 
-		public static bool ActivityIndicatorShown { get { return Handheld.activityIndicator; } }
-		public static IList<string> PlayedMovies { get { return Handheld.movies.AsReadOnly (); } }
 		public static Texture2D CursorTexture { get { return Cursor.texture; } }
 	}
 }

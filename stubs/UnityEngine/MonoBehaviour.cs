@@ -78,9 +78,6 @@ namespace UnityEngine {
 			invocations.Add (new Invocation { methodName = methodName, at = Time.now + time, rate = repeatRate, repeating = true });
 		}
 
-		public void CancelInvoke () { invocations.Clear (); }
-		public void CancelInvoke (string methodName) { invocations.RemoveAll (i => i.methodName == methodName); }
-		public bool IsInvoking (string methodName) { return invocations.Exists (i => i.methodName == methodName); }
 
 		// Runs the invocations that are due, each at most once a frame.
 		internal void RunInvocations () {
@@ -142,8 +139,6 @@ namespace UnityEngine {
 					Resume (c);
 		}
 
-		public void StopCoroutine (string methodName) { coroutines.RemoveAll (c => c.methodName == methodName); }
-		public void StopAllCoroutines () { coroutines.Clear (); }
 
 		public static void print (object message) { Debug.Log (message); }
 	}

@@ -20,7 +20,6 @@ namespace UnityEngine {
 		internal virtual string GetName () { return objectName; }
 		internal virtual void SetName (string value) { objectName = value; }
 
-		public int GetInstanceID () { return id; }
 
 		public override string ToString () { return name + " (" + GetType () + ")"; }
 		public override bool Equals (object other) { return other is Object ? this == (Object)other : other == null && destroyed; }
