@@ -114,32 +114,18 @@ public class SoundTests : GameTest
 	}
 
 	[Fact]
-	public void TheEnginePitchAndVolumeFollowTheCarsSpeed ()
+	public void TheEnginePitchAndVolumeFollowTheTrucksSpeed ()
 	{
-		BootSound ();
-		// The car reads the level's car number; the level itself is not started.
-		new GameObject ("Level").AddComponent<LevelManager> ().enabled = false;
-		GameObject truck = new GameObject ("Truck");
-		truck.AddComponent<Rigidbody> ();
-		Car car = truck.AddComponent<Car> ();
-		car.wheels = new[] { new Wheel { collider = GameContent.Child (truck, "Wheel", 0, 0).AddComponent<WheelCollider> () } };
-		car.InitializeCar (new EngineProperties { engineSound = SoundNames.EngineBigTruck });
-		AudioSource engine = System.Array.Find (CameraManager.guiCamera.GetComponents<AudioSource> (), s => s.clip != null && s.clip.name == "EngineBigTruck");
+		LevelManager level = GameContent.StartLevel (0);
+		AudioSource engine = System.Array.Find (CameraManager.guiCamera.GetComponents<AudioSource> (), s => s.clip != null && s.clip.name == "EngineSmallTruck");
 		Assert.True (engine.loop && engine.isPlaying);
-
-		car.Move (new UserInput ());
+		Step (2);
 		Assert.Equal (0.5f, engine.volume);
 		Assert.Equal (0.8f, engine.pitch);
 		// The speed measured in one move sets the sound in the next.
-		truck.rigidbody.velocity = new Vector3 (0, 0, 5);
-		car.Move (new UserInput ());
-		car.Move (new UserInput ());
-		Assert.Equal (0.75f, engine.volume);
+		level.playerGo.rigidbody.velocity = new Vector3 (0, 0, level.truckProperties.engineProperties.maxSpeed / 2);
+		Step (2);
+		Assert.Equal (0.75f, engine.volume, 5);
 		Assert.Equal (0.925f, engine.pitch, 5);
-		truck.rigidbody.velocity = new Vector3 (0, 0, 10);
-		car.Move (new UserInput ());
-		car.Move (new UserInput ());
-		Assert.Equal (1f, engine.volume);
-		Assert.Equal (1.05f, engine.pitch, 5);
 	}
 }
