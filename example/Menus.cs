@@ -1,26 +1,10 @@
 // The menu content: the settings and level-select screens, the navigation bar with its star
 // graphics, and the menu popups (refill, info, rate, buy accessory, are you sure), each with only
 // the objects its controller looks up.
-using System.Collections.Generic;
 using UnityEngine;
 
 public static partial class GameContent
 {
-	/// <summary>The host's one-line view of the screen, read from the world: each open screen or
-	/// popup (an object with a GenericInterfaceController) with the texts it shows.</summary>
-	public static string DescribeScreen ()
-	{
-		List<string> parts = new List<string> ();
-		foreach (GenericInterfaceController view in Object.FindObjectsOfType (typeof(GenericInterfaceController))) {
-			string part = view.name;
-			foreach (TextMesh text in view.GetComponentsInChildren<TextMesh> ())
-				if (!string.IsNullOrEmpty (text.text))
-					part += " " + text.name + "=\"" + text.text + "\"";
-			parts.Add (part);
-		}
-		return "[screen] " + string.Join (" | ", parts);
-	}
-
 	static partial void RegisterMenus ()
 	{
 		EngineHost.RegisterPrefab ("Interfaces/Settings", BuildSettings);
