@@ -15,17 +15,12 @@ public static partial class GameContent
 		lastLoadedInterface = null;
 		EngineHost.RegisterPrefab ("Loading/LoadingPrefab", BuildLoadingPrefab);
 		EngineHost.RegisterPrefab ("Interfaces/TitleScreen", BuildTitleScreen);
-		EngineHost.RegisterPrefab ("Popups/ExitConfirmation_Popup", BuildExitConfirmationPopup);
+		EngineHost.RegisterPrefab ("Popups/ExitConfirmation_Popup", () => Popup<ExitConfirmationPopup> ("ExitConfirmation_Popup",
+			"YesButton_ConfirmationPopup", -2, 1, "NoButton_ConfirmationPopup", 2, 1));
 		RegisterMenus ();
 		RegisterLevels ();
 		RegisterLevelInterface ();
 	}
-
-	/// <summary>The other content parts: the menu screens and popups, the level scenes with their
-	/// trucks, and the in-game interface with its popups.</summary>
-	static partial void RegisterMenus ();
-	static partial void RegisterLevels ();
-	static partial void RegisterLevelInterface ();
 
 	/// <summary>Builds the boot scene: GameManager with its sounds, the two GUI cameras and the ads
 	/// manager; GameManager.Start then runs on the first frame.</summary>
@@ -153,13 +148,26 @@ public static partial class GameContent
 		return root;
 	}
 
-	static GameObject BuildExitConfirmationPopup ()
+	/// <summary>A popup root at z = -1 with its controller and buttons given as name, x, y.</summary>
+	static GameObject Popup<T> (string name, params object[] buttons) where T : GenericPopup
 	{
-		GameObject root = new GameObject ("ExitConfirmation_Popup");
+		GameObject root = new GameObject (name);
 		root.transform.position = new Vector3 (0, 0, -1);
-		root.AddComponent<ExitConfirmationPopup> ();
-		Button (root, "YesButton_ConfirmationPopup", -2, 1);
-		Button (root, "NoButton_ConfirmationPopup", 2, 1);
+		root.AddComponent<T> ();
+		for (int i = 0; i < buttons.Length; i += 3)
+			Button (root, (string)buttons[i], System.Convert.ToSingle (buttons[i + 1]), System.Convert.ToSingle (buttons[i + 2]));
 		return root;
+	}
+
+	/// <summary>Five fuel lines FuelLine_0..4 from x along y, each with a sprite renderer for the
+	/// controller to set.</summary>
+	static GameObject[] FuelLines (GameObject root, float x, float y)
+	{
+		GameObject[] lines = new GameObject[5];
+		for (int i = 0; i < lines.Length; i++) {
+			lines[i] = Child (root, "FuelLine_" + i, x + 0.8f * i, y);
+			lines[i].AddComponent<SpriteRenderer> ();
+		}
+		return lines;
 	}
 }

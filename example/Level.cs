@@ -54,7 +54,7 @@ public static partial class GameContent
 		return (LevelManager)Object.FindObjectOfType (typeof(LevelManager));
 	}
 
-	static partial void RegisterLevels ()
+	static void RegisterLevels ()
 	{
 		int levels = new GameProperties ().levels.Length;
 		for (int i = 0; i < levels; i++) {
@@ -64,7 +64,7 @@ public static partial class GameContent
 		for (int i = 1; i <= SnowTruck; i++) {
 			int car = i;
 			EngineHost.RegisterPrefab ("Cars/Truck_" + car, () => BuildTruck (car));
-			EngineHost.RegisterPrefab ("Particles/Smoke_Car_" + car, () => Particles ("Smoke_Car_" + car));
+			EngineHost.RegisterPrefab ("Particles/Smoke_Car_" + car, () => new GameObject ("Smoke_Car_" + car));
 		}
 		EngineHost.RegisterPrefab ("Arrow", BuildArrow);
 	}
@@ -141,13 +141,6 @@ public static partial class GameContent
 		GameObject root = new GameObject ("Arrow");
 		Child (root, "ArrowMesh", 0, 0).AddComponent<MeshRenderer> ();
 		return root;
-	}
-
-	static GameObject Particles (string name)
-	{
-		GameObject go = new GameObject (name);
-		go.AddComponent<ParticleSystem> ();
-		return go;
 	}
 
 	static GameObject Particles (GameObject parent, string name)

@@ -4,14 +4,14 @@ using UnityEngine;
 
 public static partial class GameContent
 {
-	static partial void RegisterLevelInterface ()
+	static void RegisterLevelInterface ()
 	{
 		EngineHost.RegisterPrefab ("Interfaces/InGameInterface", BuildInGameInterface);
 		EngineHost.RegisterPrefab ("Popups/InGameMenu_Popup", BuildInGameMenuPopup);
-		EngineHost.RegisterPrefab ("Popups/LevelFailed_Popup", () => TwoButtonPopup<InGameLevelFailedPopup> ("LevelFailed_Popup",
-			"RestartLevelButton_InGameLevelFailedPopup", "MenuButton_InGameLevelFailedPopup"));
-		EngineHost.RegisterPrefab ("Popups/GameCompleted_Popup", () => TwoButtonPopup<InGameGameCompletedPopUp> ("GameCompleted_Popup",
-			"RestartButton_InGameGameCompletedPopup", "MenuButton_InGameGameCompletedPopup"));
+		EngineHost.RegisterPrefab ("Popups/LevelFailed_Popup", () => Popup<InGameLevelFailedPopup> ("LevelFailed_Popup",
+			"RestartLevelButton_InGameLevelFailedPopup", -2, -2, "MenuButton_InGameLevelFailedPopup", 2, -2));
+		EngineHost.RegisterPrefab ("Popups/GameCompleted_Popup", () => Popup<InGameGameCompletedPopUp> ("GameCompleted_Popup",
+			"RestartButton_InGameGameCompletedPopup", -2, -2, "MenuButton_InGameGameCompletedPopup", 2, -2));
 		EngineHost.RegisterPrefab ("Popups/LevelCompleted_Popup", BuildLevelCompletedPopup);
 		EngineHost.RegisterPrefab ("Popups/Tutorial_Popup", BuildTutorialPopup);
 		EngineHost.RegisterPrefab ("Popups/Story_PopupLevel", BuildStoryPopup);
@@ -55,33 +55,13 @@ public static partial class GameContent
 		return root;
 	}
 
-	static GameObject InGamePopup<T> (string name) where T : GenericPopup
-	{
-		GameObject root = new GameObject (name);
-		root.transform.position = new Vector3 (0, 0, -1);
-		root.AddComponent<T> ();
-		return root;
-	}
-
-	static GameObject TwoButtonPopup<T> (string name, string leftButton, string rightButton) where T : GenericPopup
-	{
-		GameObject root = InGamePopup<T> (name);
-		Button (root, leftButton, -2, -2);
-		Button (root, rightButton, 2, -2);
-		return root;
-	}
-
 	static GameObject BuildInGameMenuPopup ()
 	{
-		GameObject root = InGamePopup<InGameMenuPopup> ("InGameMenu_Popup");
+		GameObject root = Popup<InGameMenuPopup> ("InGameMenu_Popup");
 		InGameMenuPopup menu = root.GetComponent<InGameMenuPopup> ();
 		menu.imgFuelFull = new Sprite ();
 		menu.imgFuelEmpty = new Sprite ();
-		menu.fuelLines = new GameObject[5];
-		for (int i = 0; i < 5; i++) {
-			menu.fuelLines[i] = Child (root, "FuelLine" + i, i - 2, 2);
-			menu.fuelLines[i].AddComponent<SpriteRenderer> ();
-		}
+		menu.fuelLines = FuelLines (root, -2, 2);
 		Button (root, "ResumeButton_InGameMenuPopup", 0, 0);
 		Button (root, "MenuButton_InGameMenuPopup", -2, -2);
 		Button (root, "RestartButton_InGameMenuPopup", 2, -2);
@@ -90,8 +70,8 @@ public static partial class GameContent
 
 	static GameObject BuildLevelCompletedPopup ()
 	{
-		GameObject root = TwoButtonPopup<InGameLevelCompletedPopUp> ("LevelCompleted_Popup",
-			"MenuButton_InGameLevelCompletedPopup", "RestartLevelButton_InGameLevelCompletedPopup");
+		GameObject root = Popup<InGameLevelCompletedPopUp> ("LevelCompleted_Popup",
+			"MenuButton_InGameLevelCompletedPopup", -2, -2, "RestartLevelButton_InGameLevelCompletedPopup", 2, -2);
 		Text (root, "StarsText", 0, 1);
 		Text (root, "CashText", 0, 0);
 		return root;
@@ -99,7 +79,7 @@ public static partial class GameContent
 
 	static GameObject BuildTutorialPopup ()
 	{
-		GameObject root = InGamePopup<TutorialPopUp> ("Tutorial_Popup");
+		GameObject root = Popup<TutorialPopUp> ("Tutorial_Popup");
 		TutorialPopUp tutorial = root.GetComponent<TutorialPopUp> ();
 		Button (root, "Button_CheckBG_SteeringWheel", -2, 0);
 		Button (root, "Button_CheckBG_Arrows", 2, 0);
@@ -113,7 +93,7 @@ public static partial class GameContent
 
 	static GameObject BuildStoryPopup ()
 	{
-		GameObject root = InGamePopup<InGameStoryPopup> ("Story_PopupLevel");
+		GameObject root = Popup<InGameStoryPopup> ("Story_PopupLevel");
 		TextMesh story = Text (root, "StoryInLevel", 0, 1);
 		story.gameObject.AddComponent<BoxCollider> ().size = new Vector3 (8, 3, 1);
 		Button (root, "CloseButton_StoryPopUp", 4, 3);
@@ -122,7 +102,7 @@ public static partial class GameContent
 
 	static GameObject BuildSettingsCameraPopup ()
 	{
-		GameObject root = InGamePopup<SettingsCameraPopup> ("SettingsCamera_Popup");
+		GameObject root = Popup<SettingsCameraPopup> ("SettingsCamera_Popup");
 		string[] rows = { "Distance", "Height", "Rotation" };
 		for (int i = 0; i < rows.Length; i++) {
 			Button (root, rows[i] + "ButtonNegativ_SettingsCamera_Popup", -2, 2 - 1.5f * i);

@@ -5,7 +5,7 @@ using UnityEngine;
 
 public static partial class GameContent
 {
-	static partial void RegisterMenus ()
+	static void RegisterMenus ()
 	{
 		EngineHost.RegisterPrefab ("Interfaces/Settings", BuildSettings);
 		EngineHost.RegisterPrefab ("Interfaces/SelectLevel", BuildSelectLevel);
@@ -13,7 +13,7 @@ public static partial class GameContent
 		EngineHost.RegisterPrefab ("NavigationBar", BuildNavigationBar);
 		for (int stars = 1; stars <= 3; stars++) {
 			string name = stars + "Stars";
-			EngineHost.RegisterPrefab ("Stars/" + name, () => WithSprite (new GameObject (name)));
+			EngineHost.RegisterPrefab ("Stars/" + name, () => new GameObject (name));
 		}
 		EngineHost.RegisterPrefab ("Popups/Refill_Popup", () => Popup<RefillPopUp> ("Refill_Popup",
 			"pack5", -2, 0, "WatchVideoButton_RefillPopup", 2, 0, "CloseButton_RefillPopUp", 4, 3));
@@ -52,7 +52,6 @@ public static partial class GameContent
 		textures.availableTexture = new Sprite { name = "Available" };
 		textures.selectedTexture = new Sprite { name = "Selected" };
 		textures.doneTexture = new Sprite { name = "Done" };
-		textures.specialTexture = new Sprite { name = "Special" };
 		GameObject holder = Child (root, "LevelButtonsHolder", 0, 0);
 		for (int i = 0; i < 15; i++) {
 			string name = "Level_" + i;
@@ -80,9 +79,7 @@ public static partial class GameContent
 		root.AddComponent<FuelBonusManager> ();
 		bar.imgFuelFull = new Sprite { name = "FuelFull" };
 		bar.imgFuelEmpty = new Sprite { name = "FuelEmpty" };
-		bar.fuelLines = new GameObject[5];
-		for (int i = 0; i < bar.fuelLines.Length; i++)
-			bar.fuelLines[i] = WithSprite (Child (root, "FuelLine_" + i, 1 + 0.8f * i, 4));
+		bar.fuelLines = FuelLines (root, 1, 4);
 		Text (root, "MoneyText", -3, 4);
 		Button (root, "BackButton_NavBar", -7, 4);
 		Button (root, "GasButton_NavBar", 6, 4);
@@ -93,17 +90,6 @@ public static partial class GameContent
 	{
 		GameObject root = Popup<InfoPopUp> ("Info_Popup", "CloseButton_InfoPopUp", 3, 2);
 		Text (root, "ShowText", 0, 1);
-		return root;
-	}
-
-	/// <summary>A popup root at z = -1 with its controller and buttons given as name, x, y.</summary>
-	static GameObject Popup<T> (string name, params object[] buttons) where T : GenericPopup
-	{
-		GameObject root = new GameObject (name);
-		root.transform.position = new Vector3 (0, 0, -1);
-		root.AddComponent<T> ();
-		for (int i = 0; i < buttons.Length; i += 3)
-			Button (root, (string)buttons[i], System.Convert.ToSingle (buttons[i + 1]), System.Convert.ToSingle (buttons[i + 2]));
 		return root;
 	}
 

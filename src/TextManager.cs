@@ -11,7 +11,6 @@ public class TextManager : IMultilanguage {
 	public event ChangeLanguage onChangeLanguage;
 
 	private SuportedLanguages currentLanguage = SuportedLanguages.EN;
-	private string xmlName;
 	private Dictionary<string, string> texts = new Dictionary<string, string> ();
 
 	public void TriggerChangeLanguageEvent ()
@@ -21,25 +20,13 @@ public class TextManager : IMultilanguage {
 		}
 	}
 
-	/// <summary>
-	/// Once texts were read, a new language reloads them and raises onChangeLanguage.
-	/// </summary>
 	public void SetCurrentLanguage ( SuportedLanguages currentLang )
 	{
-		bool changed = currentLang != currentLanguage;
 		currentLanguage = currentLang;
-		if ( changed && xmlName != null ) {
-			ReadXML ( xmlName );
-			TriggerChangeLanguageEvent ();
-		}
 	}
 
-	/// <summary>
-	/// A language missing from the file falls back to English.
-	/// </summary>
-	public void ReadXML ( string _xmlName = "GameTextXML" )
+	public void ReadXML ( string xmlName = "GameTextXML" )
 	{
-		xmlName = _xmlName;
 		texts.Clear ();
 		TextAsset asset = Resources.Load ( xmlName ) as TextAsset;
 		if ( asset == null ) {
@@ -49,16 +36,7 @@ public class TextManager : IMultilanguage {
 
 		XmlDocument document = new XmlDocument ();
 		document.LoadXml ( asset.text );
-		XmlNode language = document.SelectSingleNode ( "/texts/language[@id='" + currentLanguage + "']" );
-		if ( language == null ) {
-			language = document.SelectSingleNode ( "/texts/language[@id='" + SuportedLanguages.EN + "']" );
-		}
-		if ( language == null ) {
-			Debug.LogError ( "No texts for " + currentLanguage + " in " + xmlName );
-			return;
-		}
-
-		foreach ( XmlNode text in language.SelectNodes ( "text" ) ) {
+		foreach ( XmlNode text in document.SelectNodes ( "/texts/language[@id='" + currentLanguage + "']/text" ) ) {
 			texts [text.Attributes ["id"].Value] = text.InnerText.Trim ();
 		}
 	}

@@ -12,7 +12,7 @@ public class TweenManager : ITweenAnimation {
 		// Moves run on real time, so a scene load started from the pause menu (time scale 0) still
 		// slides its loading graphic.
 		Hashtable args = iTween.Hash ( "position", new Vector3 ( customX, customY, customZ ), "time", customTime, "delay", customTweenDelay, "easetype", easeType, "islocal", isLocal, "oncomplete", OnCompleteMethod, "ignoretimescale", true );
-		AddOptional ( args, onCompleteTarget, customTweenName );
+		if ( onCompleteTarget != null ) args ["oncompletetarget"] = onCompleteTarget;
 
 		if ( tweenType == MoveTween.MoveTo ) {
 			iTween.MoveTo ( objToTween, args );
@@ -24,7 +24,6 @@ public class TweenManager : ITweenAnimation {
 	public void MakeTween ( FadeTween tweenType, GameObject objToTween, float customAlpha = 1f, float customTime = 1f, string easeType = "linear", string OnCompleteMethod = "OnCompleteTween", float customTweenDelay = 0f, string customTweenName = "" )
 	{
 		Hashtable args = iTween.Hash ( "alpha", customAlpha, "time", customTime, "delay", customTweenDelay, "easetype", easeType, "oncomplete", OnCompleteMethod );
-		AddOptional ( args, null, customTweenName );
 
 		if ( tweenType == FadeTween.FadeTo ) {
 			iTween.FadeTo ( objToTween, args );
@@ -36,7 +35,6 @@ public class TweenManager : ITweenAnimation {
 	public void MakeTween ( Color customColor, ColorTween tweenType, GameObject objToTween = null, float customTime = 1f, string easeType = "linear", string OnCompleteMethod = "OnCompleteColorTween", string name = "" )
 	{
 		Hashtable args = iTween.Hash ( "color", customColor, "time", customTime, "easetype", easeType, "oncomplete", OnCompleteMethod );
-		AddOptional ( args, null, name );
 
 		if ( tweenType == ColorTween.ColorTo ) {
 			iTween.ColorTo ( objToTween, args );
@@ -47,15 +45,5 @@ public class TweenManager : ITweenAnimation {
 
 	public void OnCompleteTween ()
 	{
-	}
-
-	static void AddOptional ( Hashtable args, GameObject onCompleteTarget, string tweenName )
-	{
-		if ( onCompleteTarget != null ) {
-			args ["oncompletetarget"] = onCompleteTarget;
-		}
-		if ( !string.IsNullOrEmpty ( tweenName ) ) {
-			args ["name"] = tweenName;
-		}
 	}
 }

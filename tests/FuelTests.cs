@@ -13,20 +13,17 @@ public class FuelTests : GameTest
 	public void FuelComesBackOnePerTwentyMinutesUpToTheTank ()
 	{
 		Assert.True (GameContent.Boot ());
-		GameStatus status = GameManager.Instance.GetGameStatus ();
-		status.SetFuel (1);
+		Status.SetFuel (1);
 		SaveTimeAgo (ReplayBonusManager.saveNameFuel, 45);
-		GameContent.lastLoadedInterface = null;
-		GameContent.Press ("PlayButton_TitleScreen");
-		Assert.True (GameContent.StepUntil (() => GameContent.lastLoadedInterface == "SelectLevel", 600));
-		Assert.Equal (3, status.GetFuel ());
-		Assert.Equal ("FuelFull", GameObject.Find ("FuelLine_2").GetComponent<SpriteRenderer> ().sprite.name);
+		Press ("PlayButton_TitleScreen", "SelectLevel");
+		Assert.Equal (3, Status.GetFuel ());
+		Assert.Equal (3, FullLines ());
 		// Granting restarts the clock.
 		Assert.Equal (0, ReplayBonusManager.HasTimePassed (20, ReplayBonusManager.saveNameFuel));
 
 		SaveTimeAgo (ReplayBonusManager.saveNameFuel, 100);
 		Step (61);
-		Assert.Equal (5, status.GetFuel ());
+		Assert.Equal (5, Status.GetFuel ());
 	}
 
 	[Fact]

@@ -6,42 +6,17 @@ using Xunit;
 
 public class LevelInterfaceTests : GameTest
 {
-	static string Text (string name)
-	{
-		return GameObject.Find (name).GetComponent<TextMesh> ().text;
-	}
-
-	static GameStatus Status {
-		get { return GameManager.Instance.GetGameStatus (); }
-	}
-
-	static GameObject Obstacle (Vector3 position, Vector3 size)
-	{
-		GameObject wall = new GameObject ("Wall");
-		wall.layer = LayerMask.NameToLayer ("DamageObjects");
-		wall.transform.position = position;
-		wall.AddComponent<BoxCollider> ().size = size;
-		return wall;
-	}
-
-	static bool LoadThrough (string button, string loaded)
-	{
-		GameContent.lastLoadedInterface = null;
-		return GameContent.Press (button) && GameContent.StepUntil (() => GameContent.lastLoadedInterface == loaded, 600);
-	}
-
 	[Fact]
 	public void HudShowsTheTimeTheMoneyAndEachHit ()
 	{
 		LevelManager level = GameContent.StartLevel (0);
 		Step (60);
-		Assert.Equal ("00:01", Text ("TimeNumber"));
-		Assert.Equal ("0 $", Text ("MoneyNumber"));
-		Assert.Equal ("Damage 0 / 20", Text ("DamageText"));
+		Assert.Equal ("00:01", Text ("TimeNumber").text);
+		Assert.Equal ("0 $", Text ("MoneyNumber").text);
+		Assert.Equal ("Damage 0 / 20", Text ("DamageText").text);
 
-		level.playerGo.GetComponent<CarManager> ().OnCollisionEnter (new Collision (Obstacle (Vector3.zero, Vector3.one)));
-		Step ();
-		Assert.Equal ("Damage 1 / 20", Text ("DamageText"));
+		Hit (level, "DamageObjects");
+		Assert.Equal ("Damage 1 / 20", Text ("DamageText").text);
 		// The gauge turns 180 degrees over the 20 hits.
 		Assert.Equal (351, GameObject.Find ("HUD_Life").transform.eulerAngles.z, 3);
 	}
@@ -67,7 +42,7 @@ public class LevelInterfaceTests : GameTest
 
 		// The HUD takes input again; the menu's Menu leaves even while the game is paused.
 		Assert.True (GameContent.Press ("MenuButton_InGameInterface"));
-		Assert.True (LoadThrough ("MenuButton_InGameMenuPopup", "SelectLevel"));
+		Press ("MenuButton_InGameMenuPopup", "SelectLevel");
 		Assert.Null (GameObject.Find ("InGameInterface"));
 	}
 
@@ -76,7 +51,7 @@ public class LevelInterfaceTests : GameTest
 	{
 		LevelManager level = GameContent.StartLevel (0);
 		Assert.True (GameContent.Press ("MenuButton_InGameInterface"));
-		Assert.True (LoadThrough ("RestartButton_InGameMenuPopup", "Level0"));
+		Press ("RestartButton_InGameMenuPopup", "Level0");
 		Assert.NotEqual (level, LevelManager.Instance);
 		Assert.Equal (3, Status.GetFuel ());
 
@@ -88,24 +63,17 @@ public class LevelInterfaceTests : GameTest
 		Assert.Null (GameObject.Find ("InGameMenu_Popup"));
 	}
 
-	static void Crash (LevelManager level)
-	{
-		for (int hit = 0; hit < 20; hit++)
-			level.playerGo.GetComponent<CarManager> ().OnCollisionEnter (new Collision (Obstacle (Vector3.zero, Vector3.one)));
-		Step (2);
-	}
-
 	[Fact]
 	public void LevelFailedPopupIgnoresBackAndRestartsOrGoesToLevelSelect ()
 	{
-		Crash (GameContent.StartLevel (0));
+		Hit (GameContent.StartLevel (0), "DamageObjects", 20);
 		GameContent.PressBack ();
 		Assert.NotNull (GameObject.Find ("LevelFailed_Popup"));
-		Assert.True (LoadThrough ("RestartLevelButton_InGameLevelFailedPopup", "Level0"));
+		Press ("RestartLevelButton_InGameLevelFailedPopup", "Level0");
 		Assert.Null (GameObject.Find ("LevelFailed_Popup"));
 
-		Crash (LevelManager.Instance);
-		Assert.True (LoadThrough ("MenuButton_InGameLevelFailedPopup", "SelectLevel"));
+		Hit (LevelManager.Instance, "DamageObjects", 20);
+		Press ("MenuButton_InGameLevelFailedPopup", "SelectLevel");
 		Assert.Null (GameObject.Find ("LevelFailed_Popup"));
 	}
 
@@ -184,11 +152,11 @@ public class LevelInterfaceTests : GameTest
 		InGameCameraManager camera = level.inGameCameraManager;
 		Vector3 truck = level.playerGo.transform.position;
 		Step (300);
-		Obstacle (truck + new Vector3 (0, 4, -5), new Vector3 (10, 10, 1));
+		GameObject wall = Box ("DamageObjects", truck + new Vector3 (0, 4, -5));
 		Step ();
 		Assert.Equal (truck.z - 4.5f, camera.transform.position.z, 3);
 		// Other cars do not block the view.
-		GameObject.Find ("Wall").tag = "cars";
+		wall.tag = "cars";
 		Step (300);
 		Assert.Equal (truck.z - 10.25f, camera.transform.position.z, 2);
 
@@ -249,7 +217,7 @@ public class LevelInterfaceTests : GameTest
 		level.inGameInterface.DisableButtons ();
 		GameManager.Instance.GetAssetLoader ().LoadPopup (PopupNames.Story_PopupLevel.ToString (), level.inGameInterface.gameObject);
 		Step ();
-		string story = Text ("StoryInLevel");
+		string story = Text ("StoryInLevel").text;
 		Assert.Equal (GameManager.Instance.GetTextmanager ().GetText ("storyInLevel2_id"), story.Replace ("\n", " "));
 		Assert.Contains ("\n", story);
 

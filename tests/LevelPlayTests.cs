@@ -5,21 +5,11 @@ using Xunit;
 
 public class LevelPlayTests : GameTest
 {
-	static GameStatus Status { get { return GameManager.Instance.GetGameStatus (); } }
-
 	static void Park (LevelManager lm, int spot, float dx = 0, float heading = 0)
 	{
 		lm.playerGo.transform.position = GameContent.ParkingPosition (spot) + new Vector3 (dx, 0, 0);
 		lm.playerGo.transform.eulerAngles = new Vector3 (0, heading, 0);
 		Step (3);
-	}
-
-	static void Hit (LevelManager lm, string layer, int times = 1)
-	{
-		GameObject other = new GameObject ("Obstacle") { layer = LayerMask.NameToLayer (layer) };
-		for (int i = 0; i < times; i++)
-			lm.playerGo.GetComponent<CarManager> ().OnCollisionEnter (new Collision (other));
-		Step ();
 	}
 
 	[Fact]
@@ -121,11 +111,11 @@ public class LevelPlayTests : GameTest
 		Step ();
 
 		Assert.Equal (3, lm.numberOfStars);
-		Assert.Contains ("3", GameObject.Find ("StarsText").GetComponent<TextMesh> ().text);
-		Assert.EndsWith ("800 $", GameObject.Find ("CashText").GetComponent<TextMesh> ().text);
+		Assert.Contains ("3", Text ("StarsText").text);
+		Assert.EndsWith ("800 $", Text ("CashText").text);
 		Assert.Equal (5, Status.GetFuel ());
 
-		GameContent.Setup ();
+		Restart ();
 		Assert.True (GameContent.Boot ());
 		Assert.Equal (1, Status.GetCurrentLevel ());
 		Assert.Equal (800, Status.GetTotalCoins ());
@@ -152,7 +142,7 @@ public class LevelPlayTests : GameTest
 		Assert.Equal (60, Status.GetTotalCoins ());
 		Assert.Equal (2, saved.starsAchieved);
 		Assert.Equal (0, Status.GetCurrentLevel ());
-		Assert.EndsWith ("60 $", GameObject.Find ("CashText").GetComponent<TextMesh> ().text);
+		Assert.EndsWith ("60 $", Text ("CashText").text);
 	}
 
 	[Fact]
@@ -167,7 +157,6 @@ public class LevelPlayTests : GameTest
 		Assert.Null (GameObject.Find ("LevelCompleted_Popup"));
 		Assert.Contains ("FinishLevel:Level14", GA.Events);
 
-		Assert.True (GameContent.Press ("MenuButton_InGameGameCompletedPopup"));
-		Assert.True (GameContent.StepUntil (() => GameContent.lastLoadedInterface == "TitleScreen", 600));
+		Press ("MenuButton_InGameGameCompletedPopup", "TitleScreen");
 	}
 }

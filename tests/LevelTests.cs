@@ -5,8 +5,6 @@ using Xunit;
 
 public class LevelTests : GameTest
 {
-	static GameStatus Status { get { return GameManager.Instance.GetGameStatus (); } }
-
 	static Vector3 ScreenPoint (string name, float x = 0, float y = 0)
 	{
 		Bounds b = GameObject.Find (name).collider.bounds;

@@ -4,28 +4,15 @@ using Xunit;
 
 public class MenuTests : GameTest
 {
-	static GameStatus Status { get { return GameManager.Instance.GetGameStatus (); } }
-
-	static void Go (string button, string screen)
-	{
-		GameContent.lastLoadedInterface = null;
-		Press (button);
-		Assert.True (GameContent.StepUntil (() => GameContent.lastLoadedInterface == screen, 600));
-	}
-
 	static void Press (string button)
 	{
 		Assert.True (GameContent.Press (button), button);
 		Step (2);
 	}
 
-	static TextMesh Text (string name) { return GameObject.Find (name).GetComponent<TextMesh> (); }
-
 	static bool Open (string popup) { return GameObject.Find (popup) != null; }
 
 	static string Look (int level) { return GameObject.Find ("Level_" + level).GetComponent<SpriteRenderer> ().sprite.name; }
-
-	static int FullLines () { return Enumerable.Range (0, 5).Count (i => GameObject.Find ("FuelLine_" + i).GetComponent<SpriteRenderer> ().sprite.name == "FuelFull"); }
 
 	static GameProperties SavedGame () { return ((ISave<GameProperties>)new SaveManager ()).Load (0); }
 
@@ -33,7 +20,7 @@ public class MenuTests : GameTest
 	public void SettingsTogglesSoundAndControlSavesOnLeavingAndResetDeletesThePrefs ()
 	{
 		Assert.True (GameContent.Boot ());
-		Go ("SettingsButton_TitleScreen", "Settings");
+		Press ("SettingsButton_TitleScreen", "Settings");
 		TextMesh music = Text ("MusicStatusText"), fx = Text ("SoundStatusText"), control = Text ("ControlText");
 		Assert.Equal (("On", "On", "Steering wheel"), (music.text, fx.text, control.text));
 		Assert.Equal (new Color (0, 1, 0), music.color);
@@ -46,19 +33,19 @@ public class MenuTests : GameTest
 		ISound sound = GameManager.Instance.GetSoundManager ();
 		Assert.Equal ((0f, false, 0f, false), (sound.GetMusicVolume (), sound.GetMusicStatus (), sound.GetFxVolume (), sound.GetFxStatus ()));
 
-		Go ("CloseButton_Settings", "TitleScreen");
+		Press ("CloseButton_Settings", "TitleScreen");
 		GeneralProperties saved = new SaveManager ().Load (0);
 		Assert.Equal ((0f, 0f, false), (saved.musicVolume, saved.fxVolume, saved.isSteeringWheel));
 
 		// The screen shows the sound manager's state; Reset wipes every preference, leaving saves again.
-		Go ("SettingsButton_TitleScreen", "Settings");
+		Press ("SettingsButton_TitleScreen", "Settings");
 		Assert.Equal ("Off", Text ("MusicStatusText").text);
 		Press ("MusicButton_Settings");
 		Assert.Equal ("On", Text ("MusicStatusText").text);
 		Press ("ResetButton_Settings");
 		Assert.False (PlayerPrefs.HasKey ("serializedDataGeneral0"));
 		GameContent.PressBack ();
-		Assert.True (GameContent.StepUntil (() => GameContent.lastLoadedInterface == "TitleScreen", 600));
+		WaitFor ("TitleScreen");
 		Assert.Equal (1f, new SaveManager ().Load (0).musicVolume);
 	}
 
@@ -70,7 +57,7 @@ public class MenuTests : GameTest
 		Status.SetFuel (0);
 		Status.saves[0].levels[0].starsAchieved = 3;
 		Status.saves[0].levels[1].starsAchieved = 1;
-		Go ("PlayButton_TitleScreen", "SelectLevel");
+		Press ("PlayButton_TitleScreen", "SelectLevel");
 		Assert.Equal (("Done", "Done", "Done", "Selected", "Locked"), (Look (0), Look (1), Look (2), Look (3), Look (4)));
 		Transform level0 = GameObject.Find ("Level_0").transform.parent;
 		Assert.NotNull (level0.Find ("3Stars(Clone)"));
@@ -89,10 +76,10 @@ public class MenuTests : GameTest
 		Press ("CloseButton_RefillPopUp");
 		Assert.False (Open ("Refill_Popup"));
 
-		Go ("BackButton_NavBar", "TitleScreen");
+		Press ("BackButton_NavBar", "TitleScreen");
 		Status.SetFuel (1);
-		Go ("PlayButton_TitleScreen", "SelectLevel");
-		Go ("Level_2", "Level2");
+		Press ("PlayButton_TitleScreen", "SelectLevel");
+		Press ("Level_2", "Level2");
 		Assert.Equal ("Level2", Application.loadedLevelName);
 		Assert.Equal (2, Status.GetSelectedLevel ());
 	}
@@ -102,22 +89,22 @@ public class MenuTests : GameTest
 	{
 		Assert.True (GameContent.Boot ());
 		Status.SetCurrentLevel (4);
-		Go ("PlayButton_TitleScreen", "SelectLevel");
+		Press ("PlayButton_TitleScreen", "SelectLevel");
 		Press ("LaterButton_BuyPopup");
 		Assert.False (Open ("Rate_Popup"));
 		Assert.Empty (EngineHost.OpenedUrls);
 		Assert.False (Status.savedProperties.showRate);
 
-		Go ("BackButton_NavBar", "TitleScreen");
+		Press ("BackButton_NavBar", "TitleScreen");
 		Status.savedProperties.showRate = true;
-		Go ("PlayButton_TitleScreen", "SelectLevel");
+		Press ("PlayButton_TitleScreen", "SelectLevel");
 		Press ("RateButton_BuyPopup");
 		Assert.Equal (new[] { "market://details?id=com.qualelix.parkingusa" }, EngineHost.OpenedUrls);
 		Assert.False (Open ("Rate_Popup"));
 		Assert.False (Status.savedProperties.showRate);
 
-		Go ("BackButton_NavBar", "TitleScreen");
-		Go ("PlayButton_TitleScreen", "SelectLevel");
+		Press ("BackButton_NavBar", "TitleScreen");
+		Press ("PlayButton_TitleScreen", "SelectLevel");
 		Assert.False (Open ("Rate_Popup"));
 	}
 
@@ -127,7 +114,7 @@ public class MenuTests : GameTest
 		Assert.True (GameContent.Boot ());
 		Status.AddCoins (1234);
 		Status.SetFuel (2);
-		Go ("PlayButton_TitleScreen", "SelectLevel");
+		Press ("PlayButton_TitleScreen", "SelectLevel");
 		Assert.Equal ("1234 $", Text ("MoneyText").text);
 		Assert.Equal (2, FullLines ());
 		Status.AddFuel (1);
@@ -145,7 +132,7 @@ public class MenuTests : GameTest
 		Assert.True (GameContent.Boot ());
 		Status.SetFuel (0);
 		Status.AddCoins (6000);
-		Go ("PlayButton_TitleScreen", "SelectLevel");
+		Press ("PlayButton_TitleScreen", "SelectLevel");
 		Press ("Level_0");
 		Press ("pack5");
 		Assert.Equal ((1, 3000, 1), (Status.GetFuel (), Status.GetTotalCoins (), FullLines ()));
@@ -164,7 +151,7 @@ public class MenuTests : GameTest
 		Assert.False (Open ("Refill_Popup"));
 
 		// Level select has input again and counts the fuel bought.
-		Go ("Level_0", "Level0");
+		Press ("Level_0", "Level0");
 	}
 
 	[Fact]
@@ -172,7 +159,7 @@ public class MenuTests : GameTest
 	{
 		Assert.True (GameContent.Boot ());
 		Status.SetFuel (1);
-		Go ("PlayButton_TitleScreen", "SelectLevel");
+		Press ("PlayButton_TitleScreen", "SelectLevel");
 		Press ("GasButton_NavBar");
 		Press ("WatchVideoButton_RefillPopup");
 		Assert.False (Open ("Refill_Popup"));
@@ -200,11 +187,11 @@ public class MenuTests : GameTest
 
 		// The new fuel is spent on the restart.
 		Press ("RestartButton_InGameMenuPopup");
-		Go ("WatchVideoButton_RefillPopup", "Level0");
+		Press ("WatchVideoButton_RefillPopup", "Level0");
 		Assert.Equal (0, Status.GetFuel ());
 		Press ("MenuButton_InGameInterface");
 		Press ("RestartButton_InGameMenuPopup");
-		Go ("pack5", "Level0");
+		Press ("pack5", "Level0");
 		Assert.Equal ((0, 0), (Status.GetFuel (), Status.GetTotalCoins ()));
 	}
 
@@ -223,7 +210,7 @@ public class MenuTests : GameTest
 
 		title.LoadPopup ("BuyAccesory_Popup", title.gameObject);
 		Step (2);
-		Go ("ShopButton_BuyAccesoryPopup", "Shop");
+		Press ("ShopButton_BuyAccesoryPopup", "Shop");
 		Assert.Equal ("MainScene", Application.loadedLevelName);
 		Assert.True (Open ("Shop"));
 		Assert.False (Open ("BuyAccesory_Popup"));

@@ -5,16 +5,6 @@ using Xunit;
 
 public class SaveTests : GameTest
 {
-	static GameStatus Status { get { return GameManager.Instance.GetGameStatus (); } }
-
-	// A restart: a new world reads the same PlayerPrefs file.
-	static void Restart ()
-	{
-		GameContent.Setup ();
-		AdmobAdAgent.ResetState ();
-		Assert.True (GameContent.Boot ());
-	}
-
 	[Fact]
 	public void SettingsAndTheSaveSlotSurviveARestart ()
 	{
@@ -28,6 +18,7 @@ public class SaveTests : GameTest
 		Status.SaveGameStatus ();
 
 		Restart ();
+		Assert.True (GameContent.Boot ());
 
 		Assert.Equal (0.25f, Status.savedProperties.musicVolume);
 		Assert.Equal (0.25f, GameManager.Instance.GetSoundManager ().GetMusicVolume ());

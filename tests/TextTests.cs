@@ -29,11 +29,11 @@ public class TextTests : GameTest
 		Assert.Equal ("Your first day on\nthe job. Drive the\ntruck into the\nmarked parking spot.", mesh.text);
 
 		// A word wider than the width keeps a line of its own.
-		texts.GetTextToMatchWidth ("gameCompleted_id", mesh, 2);
-		Assert.Equal ("Game\ncompleted!", mesh.text);
+		texts.GetTextToMatchWidth ("cashEarned_id", mesh, 2);
+		Assert.Equal ("Cash\nearned:", mesh.text);
 
 		mesh.gameObject.AddComponent<BoxCollider> ().size = new Vector3 (6, 1, 1);
-		texts.GetTextToMatchCollider ("tutorialText1_id", mesh);
-		Assert.Equal ("Choose how\nyou want to\ndrive your\ntruck.", mesh.text);
+		texts.GetTextToMatchCollider ("steeringWheel_id", mesh);
+		Assert.Equal ("Steering\nwheel", mesh.text);
 	}
 }

@@ -15,15 +15,6 @@ public class TrafficTests : GameTest
 		return GameObject.Find ("Bot0(Clone)").transform;
 	}
 
-	static GameObject Box (string layer, Vector3 position)
-	{
-		GameObject box = new GameObject (layer);
-		box.layer = LayerMask.NameToLayer (layer);
-		box.transform.position = position;
-		box.AddComponent<BoxCollider> ().size = new Vector3 (10, 10, 1);
-		return box;
-	}
-
 	[Fact]
 	public void BotDrivesThroughItsWaypointsInTurn ()
 	{

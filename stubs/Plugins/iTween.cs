@@ -29,13 +29,13 @@ public class iTween : MonoBehaviour {
 		iTween tween = target.GetComponent<iTween> ();
 		if (tween == null)
 			tween = target.AddComponent<iTween> ();
-		tween.args = new Hashtable (args, StringComparer.OrdinalIgnoreCase);
+		tween.args = args;
 		tween.colour = colour;
-		tween.isLocal = tween.args["islocal"] != null && Convert.ToBoolean (tween.args["islocal"]);
-		tween.realTime = tween.args["ignoretimescale"] != null && Convert.ToBoolean (tween.args["ignoretimescale"]);
-		tween.time = Number (tween.args["time"], 1f);
-		tween.delay = Number (tween.args["delay"], 0f);
-		tween.ease = Ease (tween.args["easetype"]);
+		tween.isLocal = args["islocal"] != null && Convert.ToBoolean (args["islocal"]);
+		tween.realTime = args["ignoretimescale"] != null && Convert.ToBoolean (args["ignoretimescale"]);
+		tween.time = Number (args["time"], 1f);
+		tween.delay = Number (args["delay"], 0f);
+		tween.ease = Ease (args["easetype"]);
 		tween.clock = 0f;
 		tween.begun = false;
 		tween.running = true;
@@ -45,13 +45,10 @@ public class iTween : MonoBehaviour {
 		return value == null ? fallback : Convert.ToSingle (value);
 	}
 
+	// An EaseType or its name; linear otherwise.
 	static EaseType Ease (object value) {
 		EaseType parsed;
-		if (value is EaseType)
-			return (EaseType)value;
-		if (value is string && Enum.TryParse ((string)value, true, out parsed))
-			return parsed;
-		return EaseType.linear;
+		return value is EaseType ? (EaseType)value : Enum.TryParse (value as string, true, out parsed) ? parsed : EaseType.linear;
 	}
 
 	// Start values are read when the delay is over.
@@ -89,11 +86,7 @@ public class iTween : MonoBehaviour {
 		GameObject receiver = args["oncompletetarget"] as GameObject;
 		if (receiver == null)
 			receiver = gameObject;
-		if (string.IsNullOrEmpty (message) || receiver == null)
-			return;
-		if (args["oncompleteparams"] != null)
-			receiver.SendMessage (message, args["oncompleteparams"], SendMessageOptions.DontRequireReceiver);
-		else
+		if (!string.IsNullOrEmpty (message) && receiver != null)
 			receiver.SendMessage (message, SendMessageOptions.DontRequireReceiver);
 	}
 

@@ -5,9 +5,9 @@ namespace UnityEngine {
 
 		public Bounds (Vector3 center, Vector3 size) { c = center; e = size * 0.5f; }
 
-		public Vector3 center { get { return c; } set { c = value; } }
-		public Vector3 extents { get { return e; } set { e = value; } }
-		public Vector3 size { get { return e * 2f; } set { e = value * 0.5f; } }
+		public Vector3 center { get { return c; } }
+		public Vector3 extents { get { return e; } }
+		public Vector3 size { get { return e * 2f; } }
 		public Vector3 min { get { return c - e; } }
 		public Vector3 max { get { return c + e; } }
 	}

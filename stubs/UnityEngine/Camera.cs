@@ -5,7 +5,8 @@ namespace UnityEngine {
 	public class Camera : Behaviour {
 		public float orthographicSize = 5f;
 
-		public float aspect { get { return (float)Screen.width / Screen.height; } }
+		// Half the view's width in world units, from the screen's aspect.
+		float HalfWidth { get { return orthographicSize * ((float)Screen.width / Screen.height); } }
 
 		// Enabled cameras on active objects.
 		public static Camera[] allCameras {
@@ -22,8 +23,7 @@ namespace UnityEngine {
 
 		// Screen pixels (0,0 bottom-left) to the camera's local plane; the centre of the screen is the camera's position.
 		Vector3 ScreenToLocal (Vector3 point) {
-			float halfHeight = orthographicSize, halfWidth = orthographicSize * aspect;
-			return new Vector3 ((point.x / Screen.width * 2f - 1f) * halfWidth, (point.y / Screen.height * 2f - 1f) * halfHeight, point.z);
+			return new Vector3 ((point.x / Screen.width * 2f - 1f) * HalfWidth, (point.y / Screen.height * 2f - 1f) * orthographicSize, point.z);
 		}
 
 		public Vector3 ScreenToWorldPoint (Vector3 position) {
@@ -32,8 +32,7 @@ namespace UnityEngine {
 
 		public Vector3 WorldToScreenPoint (Vector3 position) {
 			Vector3 local = Quaternion.Inverse (transform.rotation) * (position - transform.position);
-			float halfHeight = orthographicSize, halfWidth = orthographicSize * aspect;
-			return new Vector3 ((local.x / halfWidth + 1f) * 0.5f * Screen.width, (local.y / halfHeight + 1f) * 0.5f * Screen.height, local.z);
+			return new Vector3 ((local.x / HalfWidth + 1f) * 0.5f * Screen.width, (local.y / orthographicSize + 1f) * 0.5f * Screen.height, local.z);
 		}
 
 		// Starts on the camera's plane under the screen point and runs along the camera's forward.

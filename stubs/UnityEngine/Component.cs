@@ -1,6 +1,4 @@
 // Stand-in for the Unity engine's Component and Behaviour: a part of a GameObject with shortcuts to its transform and sibling components, and the enabled switch.
-using System;
-
 namespace UnityEngine {
 	public class Component : Object {
 		internal GameObject owner;
@@ -9,37 +7,21 @@ namespace UnityEngine {
 		public Component () { owner = EngineHost.creatingOwner; }
 
 		public GameObject gameObject { get { return owner; } }
-		public Transform transform { get { return owner == null ? null : owner.transform; } }
-		public string tag {
-			get { return owner.tag; }
-			set { owner.tag = value; }
-		}
+		public Transform transform { get { return owner.transform; } }
 
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody> (); } }
 		public Renderer renderer { get { return GetComponent<Renderer> (); } }
-		public Collider collider { get { return GetComponent<Collider> (); } }
 		public Animation animation { get { return GetComponent<Animation> (); } }
 
-		internal override string GetName () { return owner != null ? owner.name : base.GetName (); }
-		internal override void SetName (string value) {
-			if (owner != null)
-				owner.name = value;
-			else
-				base.SetName (value);
-		}
+		internal override string GetName () { return owner.name; }
+		internal override void SetName (string value) { owner.name = value; }
 
 		public T GetComponent<T> () where T : Component { return owner.GetComponent<T> (); }
-		public Component GetComponent (Type type) { return owner.GetComponent (type); }
-		public Component GetComponent (string type) { return owner.GetComponent (type); }
 		public T[] GetComponents<T> () where T : Component { return owner.GetComponents<T> (); }
 		public T GetComponentInChildren<T> () where T : Component { return owner.GetComponentInChildren<T> (); }
 		public T[] GetComponentsInChildren<T> () where T : Component { return owner.GetComponentsInChildren<T> (); }
-		public T[] GetComponentsInChildren<T> (bool includeInactive) where T : Component { return owner.GetComponentsInChildren<T> (includeInactive); }
 
-		public void SendMessage (string methodName) { owner.SendMessage (methodName); }
 		public void SendMessage (string methodName, object value) { owner.SendMessage (methodName, value); }
-		public void SendMessage (string methodName, SendMessageOptions options) { owner.SendMessage (methodName, options); }
-		public void SendMessage (string methodName, object value, SendMessageOptions options) { owner.SendMessage (methodName, value, options); }
 	}
 
 	public class Behaviour : Component {

@@ -5,12 +5,11 @@ namespace UnityEngine {
 		public static void SetKey (KeyCode key, bool down) { Input.SetKey (key, down); }
 		public static void SetMouse (Vector3 position) { Input.SetMouse (position); }
 		public static void SetMouseButton (bool down) { Input.SetMouseButton (down); }
-		// Touches last until replaced: the next frames carry them on as Stationary, and drop Ended or Canceled ones.
+		// Touches last until replaced: the next frames carry them on as Stationary, and drop Ended ones.
 		public static void SetTouches (params Touch[] touches) { Input.SetTouches (touches); }
 		public static void SetAxis (string name, float value) { Input.SetAxis (name, value); }
 
-		public static void SetScreen (int width, int height) { Screen.Set (width, height, Screen.dpi); }
-		public static void SetScreen (int width, int height, float dpi) { Screen.Set (width, height, dpi); }
+		public static void SetScreen (int width, int height) { Screen.Set (width, height); }
 
 		public static void SetPlatform (RuntimePlatform platform) { Application.platformValue = platform; }
 		public static void SetInternet (NetworkReachability reachability) { Application.reachabilityValue = reachability; }

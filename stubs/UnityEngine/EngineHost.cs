@@ -4,25 +4,20 @@ using System.Collections.Generic;
 
 namespace UnityEngine {
 	public static partial class EngineHost {
-		struct PendingDestroy {
-			internal Object target;
-			internal double at;
-		}
-
 		internal static readonly List<GameObject> gameObjects = new List<GameObject> ();
 		internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour> ();
-		[ThreadStatic] internal static GameObject creatingOwner;
+		internal static GameObject creatingOwner;
 		internal static readonly Dictionary<string, Func<GameObject>> prefabs = new Dictionary<string, Func<GameObject>> ();
 		static readonly List<MonoBehaviour> pendingWake = new List<MonoBehaviour> ();
 		static readonly List<MonoBehaviour> pendingStart = new List<MonoBehaviour> ();
-		static readonly List<PendingDestroy> pendingDestroys = new List<PendingDestroy> ();
+		static readonly List<Object> pendingDestroys = new List<Object> ();
 		static readonly List<string> sceneNames = new List<string> ();
 		static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action> ();
 		static string pendingLevel;
 		static int buildDepth;
 
 		public static float FrameLength { get; set; } = 1f / 60f;
-		public static int FrameCount { get; private set; }
+		internal static int FrameCount { get; private set; }
 		public static List<string> OpenedUrls { get; } = new List<string> ();
 		public static bool QuitRequested { get; internal set; }
 
@@ -64,7 +59,6 @@ namespace UnityEngine {
 		// Resources.Load (path) then gives a prefab whose every Instantiate runs the builder.
 		public static void RegisterPrefab (string path, Func<GameObject> build) {
 			prefabs[path] = build;
-			Resources.Forget (path);
 		}
 
 		// Runs host code that creates objects; their Awake and OnEnable wait until it returns.
@@ -144,10 +138,9 @@ namespace UnityEngine {
 			} finally {
 				creatingOwner = outer;
 			}
-			c.owner = go;
 			go.components.Add (c);
 			MonoBehaviour mb = c as MonoBehaviour;
-			if (mb != null && !go.isPrefab) {
+			if (mb != null) {
 				behaviours.Add (mb);
 				if (buildDepth > 0)
 					pendingWake.Add (mb);
@@ -159,27 +152,26 @@ namespace UnityEngine {
 
 		// Awake, then OnEnable when enabled, once the object is active.
 		static void Wake (MonoBehaviour mb) {
-			if (mb.awoken || mb.destroyed || mb.gameObject.isPrefab || !mb.gameObject.activeInHierarchy)
+			if (mb.awoken || mb.destroyed || !mb.gameObject.activeInHierarchy)
 				return;
 			mb.awoken = true;
 			pendingStart.Add (mb);
 			mb.Call ("Awake");
-			if (!mb.live && Running (mb)) {
-				mb.live = true;
-				mb.Call ("OnEnable");
-			}
+			if (Running (mb))
+				SetLive (mb, true);
+		}
+
+		// OnEnable or OnDisable, when live changes.
+		static void SetLive (MonoBehaviour mb, bool on) {
+			if (mb.live == on)
+				return;
+			mb.live = on;
+			mb.Call (on ? "OnEnable" : "OnDisable");
 		}
 
 		internal static void EnabledChanged (MonoBehaviour mb) {
-			if (!mb.awoken || mb.destroyed || !mb.gameObject.activeInHierarchy)
-				return;
-			if (mb.enabledValue && !mb.live) {
-				mb.live = true;
-				mb.Call ("OnEnable");
-			} else if (!mb.enabledValue && mb.live) {
-				mb.live = false;
-				mb.Call ("OnDisable");
-			}
+			if (mb.awoken && !mb.destroyed && mb.gameObject.activeInHierarchy)
+				SetLive (mb, mb.enabledValue);
 		}
 
 		internal static void SetActive (GameObject go, bool value) {
@@ -196,7 +188,7 @@ namespace UnityEngine {
 		internal static void HierarchyActiveChanged (GameObject go, bool nowActive) {
 			foreach (Component c in go.components.ToArray ()) {
 				MonoBehaviour mb = c as MonoBehaviour;
-				if (mb == null || mb.destroyed || go.isPrefab || go.activeInHierarchy != nowActive)
+				if (mb == null || mb.destroyed || go.activeInHierarchy != nowActive)
 					continue;
 				if (nowActive) {
 					if (!mb.awoken) {
@@ -204,16 +196,12 @@ namespace UnityEngine {
 							Wake (mb);
 						else if (!pendingWake.Contains (mb))
 							pendingWake.Add (mb);
-					} else if (mb.enabledValue && !mb.live) {
-						mb.live = true;
-						mb.Call ("OnEnable");
+					} else if (mb.enabledValue) {
+						SetLive (mb, true);
 					}
 				} else {
 					mb.coroutines.Clear ();
-					if (mb.live) {
-						mb.live = false;
-						mb.Call ("OnDisable");
-					}
+					SetLive (mb, false);
 				}
 			}
 			foreach (Transform child in go.transform.children.ToArray ())
@@ -221,23 +209,14 @@ namespace UnityEngine {
 					HierarchyActiveChanged (child.gameObject, nowActive);
 		}
 
-		internal static void ScheduleDestroy (Object target, float delay) {
-			pendingDestroys.Add (new PendingDestroy { target = target, at = Time.now + delay });
-		}
+		internal static void ScheduleDestroy (Object target) { pendingDestroys.Add (target); }
 
+		// Destroys scheduled while destroying (from OnDisable or OnDestroy) run in the same frame.
 		static void RunPendingDestroys () {
-			for (int rounds = 0; rounds < 10; rounds++) {
-				List<Object> due = new List<Object> ();
-				pendingDestroys.RemoveAll (p => {
-					if (p.at > Time.now + 1e-6)
-						return false;
-					due.Add (p.target);
-					return true;
-				});
-				if (due.Count == 0)
-					return;
-				foreach (Object target in due)
-					DestroyNow (target);
+			while (pendingDestroys.Count > 0) {
+				Object target = pendingDestroys[0];
+				pendingDestroys.RemoveAt (0);
+				DestroyNow (target);
 			}
 		}
 
@@ -262,10 +241,8 @@ namespace UnityEngine {
 				go.destroying = true;
 			foreach (GameObject go in all)
 				foreach (Component c in go.components.ToArray ())
-					if (c is MonoBehaviour && ((MonoBehaviour)c).live) {
-						((MonoBehaviour)c).live = false;
-						((MonoBehaviour)c).Call ("OnDisable");
-					}
+					if (c is MonoBehaviour)
+						SetLive ((MonoBehaviour)c, false);
 			foreach (GameObject go in all)
 				foreach (Component c in go.components.ToArray ())
 					if (c is MonoBehaviour && ((MonoBehaviour)c).awoken && !c.destroyed)
@@ -290,10 +267,7 @@ namespace UnityEngine {
 			c.destroying = true;
 			MonoBehaviour mb = c as MonoBehaviour;
 			if (mb != null) {
-				if (mb.live) {
-					mb.live = false;
-					mb.Call ("OnDisable");
-				}
+				SetLive (mb, false);
 				if (mb.awoken)
 					mb.Call ("OnDestroy");
 			}

@@ -7,21 +7,15 @@ namespace UnityEngine {
 
 	public sealed class GameObject : Object {
 		internal readonly List<Component> components = new List<Component> ();
-		internal bool activeSelfValue = true, keepOnLoad, isPrefab;
+		internal bool activeSelfValue = true, keepOnLoad;
 		internal Func<GameObject> prefabBuilder;
 		readonly Transform transformValue;
 
-		public GameObject () : this ("New Game Object") { }
 		public GameObject (string name) : this (name, false) { }
-		public GameObject (string name, params Type[] components) : this (name, false) {
-			foreach (Type type in components)
-				AddComponent (type);
-		}
 
-		// A prefab stands outside the scene: nothing finds it and nothing on it wakes.
+		// A prefab stands outside the scene: nothing finds it.
 		internal GameObject (string name, bool prefab) {
 			this.name = name;
-			isPrefab = prefab;
 			if (!prefab)
 				EngineHost.gameObjects.Add (this);
 			transformValue = (Transform)EngineHost.AddComponent (this, typeof (Transform));
@@ -46,25 +40,17 @@ namespace UnityEngine {
 
 		public void SetActive (bool value) { EngineHost.SetActive (this, value); }
 
-		public T AddComponent<T> () where T : Component { return (T)AddComponent (typeof (T)); }
-		public Component AddComponent (Type componentType) { return EngineHost.AddComponent (this, componentType); }
+		public T AddComponent<T> () where T : Component { return (T)EngineHost.AddComponent (this, typeof (T)); }
 
-		public T GetComponent<T> () where T : Component { return (T)GetComponent (typeof (T)); }
-		public Component GetComponent (Type type) {
+		public T GetComponent<T> () where T : Component {
 			foreach (Component c in components)
-				if (!c.destroyed && type.IsInstanceOfType (c))
-					return c;
-			return null;
-		}
-		public Component GetComponent (string type) {
-			foreach (Component c in components)
-				if (!c.destroyed && c.GetType ().Name == type)
-					return c;
+				if (!c.destroyed && c is T)
+					return (T)c;
 			return null;
 		}
 
 		public T[] GetComponents<T> () where T : Component { return Convert<T> (GetComponents (typeof (T))); }
-		public Component[] GetComponents (Type type) {
+		internal Component[] GetComponents (Type type) {
 			List<Component> found = new List<Component> ();
 			foreach (Component c in components)
 				if (!c.destroyed && type.IsInstanceOfType (c))
@@ -72,30 +58,24 @@ namespace UnityEngine {
 			return found.ToArray ();
 		}
 
-		public T GetComponentInChildren<T> () where T : Component { return (T)GetComponentInChildren (typeof (T)); }
-		public Component GetComponentInChildren (Type type) {
-			Component[] found = GetComponentsInChildren (type, false);
+		public T GetComponentInChildren<T> () where T : Component {
+			T[] found = GetComponentsInChildren<T> ();
 			return found.Length > 0 ? found[0] : null;
 		}
 
-		public T[] GetComponentsInChildren<T> () where T : Component { return GetComponentsInChildren<T> (false); }
-		public T[] GetComponentsInChildren<T> (bool includeInactive) where T : Component {
-			return Convert<T> (GetComponentsInChildren (typeof (T), includeInactive));
-		}
-		public Component[] GetComponentsInChildren (Type type, bool includeInactive = false) {
+		// Active objects only.
+		public T[] GetComponentsInChildren<T> () where T : Component {
 			List<Component> found = new List<Component> ();
-			if (includeInactive || activeInHierarchy)
-				Collect (this, type, includeInactive, found);
-			return found.ToArray ();
+			if (activeInHierarchy)
+				Collect (this, typeof (T), found);
+			return Convert<T> (found.ToArray ());
 		}
 
-		static void Collect (GameObject go, Type type, bool includeInactive, List<Component> found) {
-			foreach (Component c in go.components)
-				if (!c.destroyed && type.IsInstanceOfType (c))
-					found.Add (c);
+		static void Collect (GameObject go, Type type, List<Component> found) {
+			found.AddRange (go.GetComponents (type));
 			foreach (Transform child in go.transformValue.children)
-				if (includeInactive || child.gameObject.activeSelfValue)
-					Collect (child.gameObject, type, includeInactive, found);
+				if (child.gameObject.activeSelfValue)
+					Collect (child.gameObject, type, found);
 		}
 
 		static T[] Convert<T> (Component[] found) where T : Component {
@@ -106,10 +86,8 @@ namespace UnityEngine {
 		}
 
 		// Calls the named method (no or one argument) on every MonoBehaviour here, disabled ones too.
-		public void SendMessage (string methodName) { Send (methodName, false, null, SendMessageOptions.RequireReceiver); }
 		public void SendMessage (string methodName, object value) { Send (methodName, true, value, SendMessageOptions.RequireReceiver); }
 		public void SendMessage (string methodName, SendMessageOptions options) { Send (methodName, false, null, options); }
-		public void SendMessage (string methodName, object value, SendMessageOptions options) { Send (methodName, true, value, options); }
 
 		void Send (string methodName, bool hasValue, object value, SendMessageOptions options) {
 			bool received = false;

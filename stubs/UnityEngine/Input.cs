@@ -4,18 +4,14 @@ using System.Collections.Generic;
 namespace UnityEngine {
 	public enum KeyCode { Escape, UpArrow, DownArrow, LeftArrow, RightArrow }
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Moved, Stationary, Ended }
 
 	public struct Touch {
-		public int fingerId;
 		public Vector2 position;
-		public Vector2 deltaPosition;
 		public TouchPhase phase;
 
-		public Touch (Vector2 position, TouchPhase phase, int fingerId = 0) {
-			this.fingerId = fingerId;
+		public Touch (Vector2 position, TouchPhase phase) {
 			this.position = position;
-			this.deltaPosition = Vector2.zero;
 			this.phase = phase;
 		}
 	}
@@ -66,11 +62,10 @@ namespace UnityEngine {
 				// Touches the host did not renew live on: ended ones are gone, the others stand still.
 				List<Touch> next = new List<Touch> ();
 				foreach (Touch touch in touches) {
-					if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
+					if (touch.phase == TouchPhase.Ended)
 						continue;
 					Touch held = touch;
 					held.phase = TouchPhase.Stationary;
-					held.deltaPosition = Vector2.zero;
 					next.Add (held);
 				}
 				touches = next.ToArray ();

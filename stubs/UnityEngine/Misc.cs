@@ -6,13 +6,13 @@ namespace UnityEngine {
 
 	public enum SystemLanguage { English, French, Spanish, German, Italian, Russian, Japanese, Korean, Chinese }
 
-	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+	public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 
-	public enum FogMode { Linear, Exponential, ExponentialSquared }
+	public enum FogMode { Linear }
 
 	public enum CursorMode { Auto }
 
-	public enum FullScreenMovieControlMode { Full, Minimal, CancelOnInput, Hidden }
+	public enum FullScreenMovieControlMode { CancelOnInput }
 
 	public sealed class SleepTimeout {
 		public const int NeverSleep = -1;

@@ -7,7 +7,6 @@ using System.Reflection;
 namespace UnityEngine {
 	public sealed class Coroutine {
 		internal IEnumerator routine;
-		internal string methodName;
 		internal int lastFrame;
 	}
 
@@ -87,7 +86,7 @@ namespace UnityEngine {
 				if (!invocations.Contains (i) || Time.now + 1e-6 < i.at)
 					continue;
 				if (i.repeating)
-					i.at = i.rate > 0 ? i.at + i.rate : Time.now;
+					i.at += i.rate;
 				else
 					invocations.Remove (i);
 				if (!Call (i.methodName))
@@ -96,7 +95,7 @@ namespace UnityEngine {
 		}
 
 		// The routine runs to its first yield at once; each yield then waits one frame.
-		public Coroutine StartCoroutine (IEnumerator routine) { return Begin (routine, null); }
+		public Coroutine StartCoroutine (IEnumerator routine) { return Begin (routine); }
 
 		public Coroutine StartCoroutine (string methodName) {
 			MethodInfo method = FindMessage (GetType (), methodName, 0);
@@ -104,17 +103,17 @@ namespace UnityEngine {
 				Debug.LogError ("Coroutine '" + methodName + "' couldn't be started!");
 				return null;
 			}
-			return Begin ((IEnumerator)Execute (method, null), methodName);
+			return Begin ((IEnumerator)Execute (method, null));
 		}
 
-		Coroutine Begin (IEnumerator routine, string methodName) {
+		Coroutine Begin (IEnumerator routine) {
 			if (routine == null)
 				return null;
 			if (!gameObject.activeInHierarchy) {
 				Debug.LogError ("Coroutine couldn't be started because the game object '" + name + "' is inactive!");
 				return null;
 			}
-			Coroutine c = new Coroutine { routine = routine, methodName = methodName };
+			Coroutine c = new Coroutine { routine = routine };
 			coroutines.Add (c);
 			Resume (c);
 			return c;

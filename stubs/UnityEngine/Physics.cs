@@ -15,7 +15,7 @@ namespace UnityEngine {
 
 		// Centre moved and size scaled by the transform, rotation ignored.
 		public override Bounds bounds {
-			get { return new Bounds (transform.TransformPoint (center), WorldScale.Apply (size, WorldScale.Lossy (transform))); }
+			get { return new Bounds (transform.TransformPoint (center), WorldScale.Apply (size, Transform.Lossy (transform))); }
 		}
 	}
 
@@ -93,11 +93,8 @@ namespace UnityEngine {
 			float[] o = { origin.x, origin.y, origin.z }, d = { dir.x, dir.y, dir.z };
 			float[] lo = { min.x, min.y, min.z }, hi = { max.x, max.y, max.z };
 			float near = float.NegativeInfinity, far = float.PositiveInfinity;
-			bool inside = true;
 			entry = 0f;
 			for (int i = 0; i < 3; i++) {
-				if (o[i] <= lo[i] || o[i] >= hi[i])
-					inside = false;
 				if (d[i] == 0f) {
 					if (o[i] < lo[i] || o[i] > hi[i])
 						return false;
@@ -107,7 +104,8 @@ namespace UnityEngine {
 				near = System.Math.Max (near, System.Math.Min (t1, t2));
 				far = System.Math.Min (far, System.Math.Max (t1, t2));
 			}
-			if (inside || near > far || near < 0f)
+			// near < 0 also when the ray starts inside the box.
+			if (near > far || near < 0f)
 				return false;
 			entry = near;
 			return true;

@@ -97,9 +97,6 @@ namespace UnityEngine {
 			Write ();
 		}
 
-		// Every change is already written.
-		public static void Save () { }
-
 		internal static void ResetState () { values = null; }
 	}
 }

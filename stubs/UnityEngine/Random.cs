@@ -6,7 +6,6 @@ namespace UnityEngine {
 		// A float in 0..1, both ends included.
 		public static float value { get { return (float)(rng.Next (0, int.MaxValue) / (double)(int.MaxValue - 1)); } }
 
-		public static float Range (float min, float max) { return min + (max - min) * value; }
 		// max is excluded; an empty range gives min
 		public static int Range (int min, int max) { return max > min ? rng.Next (min, max) : min; }
 	}

@@ -2,15 +2,8 @@
 using System.Collections.Generic;
 
 namespace UnityEngine {
-	// The world scale of a transform (the product of the local scales up the parent chain) and sizes scaled by it.
+	// Sizes scaled by a world scale (Transform.Lossy), kept positive.
 	internal static class WorldScale {
-		internal static Vector3 Lossy (Transform t) {
-			Vector3 scale = Vector3.one;
-			for (; t != null; t = t.parent)
-				scale = Apply (scale, t.localScale);
-			return scale;
-		}
-
 		internal static Vector3 Apply (Vector3 size, Vector3 scale) {
 			return new Vector3 (Mathf.Abs (size.x * scale.x), Mathf.Abs (size.y * scale.y), Mathf.Abs (size.z * scale.z));
 		}
@@ -52,7 +45,7 @@ namespace UnityEngine {
 			get {
 				if (sprite == null)
 					return base.bounds;
-				Vector3 scale = WorldScale.Lossy (transform);
+				Vector3 scale = Transform.Lossy (transform);
 				Vector3 offset = sprite.bounds.center;
 				return new Bounds (transform.position + new Vector3 (offset.x * scale.x, offset.y * scale.y, offset.z * scale.z), WorldScale.Apply (sprite.bounds.size, scale));
 			}
@@ -103,7 +96,7 @@ namespace UnityEngine {
 
 		// Each character is half the character size wide; each line one character size high; centred on the position.
 		internal Bounds TextBounds () {
-			Vector3 scale = WorldScale.Lossy (transform);
+			Vector3 scale = Transform.Lossy (transform);
 			if (string.IsNullOrEmpty (text))
 				return new Bounds (transform.position, Vector3.zero);
 			string[] lines = text.Split ('\n');

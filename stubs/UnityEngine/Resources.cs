@@ -15,12 +15,11 @@ namespace UnityEngine {
 		public static Object Load (string path) { return Load (path, typeof (Object)); }
 
 		public static Object Load (string path, Type systemTypeInstance) {
-			Type type = systemTypeInstance ?? typeof (Object);
-			string key = path + "|" + type.FullName;
+			string key = path + "|" + systemTypeInstance.FullName;
 			Object asset;
 			if (loaded.TryGetValue (key, out asset))
 				return asset;
-			asset = Find (path, type);
+			asset = Find (path, systemTypeInstance);
 			if (asset != null)
 				loaded[key] = asset;
 			return asset;
@@ -58,12 +57,6 @@ namespace UnityEngine {
 		}
 
 		public static void UnloadUnusedAssets () { }
-
-		internal static void Forget (string path) {
-			foreach (string key in new List<string> (loaded.Keys))
-				if (key.StartsWith (path + "|"))
-					loaded.Remove (key);
-		}
 
 		internal static void ResetState () { loaded.Clear (); }
 	}

@@ -6,7 +6,6 @@ namespace UnityEngine {
 		internal static double now;
 
 		public static float deltaTime { get; private set; } = 1f / 60f;
-		public static float time { get { return (float)now; } }
 		public static float timeScale {
 			get { return scale; }
 			set { scale = value < 0 ? 0 : value; }

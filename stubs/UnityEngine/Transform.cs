@@ -40,7 +40,8 @@ namespace UnityEngine {
 				parent.children.Add (this);
 		}
 
-		static Vector3 Lossy (Transform t) {
+		// The world scale: the product of the local scales up the parent chain.
+		internal static Vector3 Lossy (Transform t) {
 			Vector3 scale = Vector3.one;
 			for (; t != null; t = t.parentValue)
 				scale = new Vector3 (scale.x * t.localScaleValue.x, scale.y * t.localScaleValue.y, scale.z * t.localScaleValue.z);
@@ -52,11 +53,6 @@ namespace UnityEngine {
 		public Vector3 localPosition {
 			get { return localPositionValue; }
 			set { localPositionValue = value; }
-		}
-
-		public Quaternion localRotation {
-			get { return localRotationValue; }
-			set { localRotationValue = value; }
 		}
 
 		public Vector3 localScale {
@@ -110,8 +106,7 @@ namespace UnityEngine {
 		public void Translate (float x, float y, float z) { Translate (new Vector3 (x, y, z)); }
 
 		// About the transform's own axes.
-		public void Rotate (Vector3 eulerAngles) { localRotationValue = localRotationValue * Quaternion.Euler (eulerAngles); }
-		public void Rotate (float xAngle, float yAngle, float zAngle) { Rotate (new Vector3 (xAngle, yAngle, zAngle)); }
+		public void Rotate (float xAngle, float yAngle, float zAngle) { localRotationValue = localRotationValue * Quaternion.Euler (xAngle, yAngle, zAngle); }
 		public void Rotate (Vector3 axis, float angle) { localRotationValue = localRotationValue * Quaternion.AngleAxis (angle, axis); }
 
 		public void LookAt (Transform target) { LookAt (target.position); }
