@@ -6,7 +6,8 @@ using UnityEngine;
 
 public static partial class GameContent
 {
-	/// <summary>The level whose first spot is a fire instead of cargo: only the fire truck clears it.</summary>
+	/// <summary>The level whose first spot is a fire instead of cargo when it is played with the fire
+	/// truck, which alone clears it.</summary>
 	public const int FireLevel = 7;
 	public const int FireTruck = 2, SnowTruck = 3;
 	public static readonly Vector3 carPosition = new Vector3 (0, 0, 20);
@@ -78,6 +79,8 @@ public static partial class GameContent
 		new GameObject ("CarPosition").transform.position = carPosition;
 		new GameObject ("ToRay").transform.position = new Vector3 (0, 50, 30);
 		GameObject parkings = new GameObject ("Parkings");
+		GameStatus status = GameManager.Instance.GetGameStatus ();
+		bool onFire = level == FireLevel && status.saves[status.currentSave].levels[level].currentCar == FireTruck;
 		for (int i = 0; i < ParkingCount (level); i++) {
 			GameObject spot = Child (parkings, "Parking_" + i, 0, 0);
 			spot.transform.position = ParkingPosition (i);
@@ -87,7 +90,7 @@ public static partial class GameContent
 			GameObject sign = Child (spot, "Sign", 0, 0);
 			sign.AddComponent<MeshRenderer> ().material.SetColor ("_TintColor", new Color (1, 1, 1, 0.3f));
 			ParkingCargo cargo = spot.AddComponent<ParkingCargo> ();
-			if (level == FireLevel && i == 0) {
+			if (onFire && i == 0) {
 				cargo.hasFire = true;
 				cargo.cargo = new GameObject[0];
 				GameObject fire = new GameObject ("FOC");

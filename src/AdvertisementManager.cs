@@ -100,11 +100,12 @@ public class AdvertisementManager : MonoBehaviour
 	
 	public void CloseFullScreenAd ()
 	{
-		// Resetting the timer and flags lets the next ShowFullScreenAd start the countdown from
-		// zero.
+		// Resetting the timer, progress and flags lets the next ShowFullScreenAd start the countdown
+		// from zero.
 		canBeClosed = false;
 		showFullScreenAdd = false;
 		currentTime = 0;
+		progress = 0;
 		AdmobAd.Instance ().DestroyBannerAd ();
 		TriggerFullScreenAdClosedEvent ();
 	}

@@ -155,7 +155,8 @@ public class CheckParking : MonoBehaviour
                         pickUpCargo = parkingCargo.pickUpCargo;
                         showAnimationOnCarCargo = upgradesPrefabManager.HasCargoOnCurrentUpgrade();
 
-                        if (parkingCargo.hasCargo)
+                        // Only a pick-up spot shows its cargo before the truck arrives.
+                        if (pickUpCargo)
                         {
                             EnableCargoOnParking();
                         }

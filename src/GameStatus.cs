@@ -250,6 +250,14 @@ public class GameStatus
 		}
 	}
 
+	public void SetShowRate (bool _showRate)
+	{
+		if (savedProperties.showRate != _showRate) {
+			requestGeneralSave = true;
+			savedProperties.showRate = _showRate;
+		}
+	}
+
 	public void SetFxVolume (float _fxVolume)
 	{
 		if (savedProperties.fxVolume != _fxVolume) {

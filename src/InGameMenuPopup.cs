@@ -45,6 +45,16 @@ public class InGameMenuPopup : GenericPopup
 
     }
 
+    /// <summary>
+    /// Back does what Resume does: the game goes on and the in-game interface takes input again.
+    /// </summary>
+    public override void BackButtonPresssed()
+    {
+        Singleton<LevelManager>.Instance.ResumeGame();
+        ClosePopup();
+        Singleton<LevelManager>.Instance.inGameInterface.EnableInterface(Singleton<LevelManager>.Instance.inGameInterface.gameObject);
+    }
+
     public override void PerformClickActions(GameObject button)
     {
         if (button.name == AllButtons.MenuButton_InGameMenuPopup.ToString())
@@ -59,9 +69,7 @@ public class InGameMenuPopup : GenericPopup
         if (button.name == AllButtons.ResumeButton_InGameMenuPopup.ToString())
         {
             soundManager.AddFxSound(SoundNames.ButtonGeneric, false);
-            Singleton<LevelManager>.Instance.ResumeGame();
-            ClosePopup();
-            Singleton<LevelManager>.Instance.inGameInterface.EnableInterface(Singleton<LevelManager>.Instance.inGameInterface.gameObject);
+            BackButtonPresssed();
         }
 
         if (button.name == AllButtons.RestartButton_InGameMenuPopup.ToString())

@@ -36,6 +36,7 @@ public class NavigationBarController : GenericInterfaceController {
     void FuelHasChanged() {
         fuel = gameStatus.GetFuel();
         UpdateFuelLines();
+        UpdateMoney();
     }
 	
 	public override void PerformClickActions(GameObject button)

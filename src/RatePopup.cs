@@ -27,7 +27,7 @@ public class RatePopup : GenericPopup
             // Needs a parent with a SelectLevelController, so this popup only works when opened
             // from the level selection screen.
             parent.GetComponent<SelectLevelController>().DisableInterface();
-            gameStatus.savedProperties.showRate = false;
+            gameStatus.SetShowRate(false);
             gameStatus.SaveGameStatus();
             ClosePopup();
         }
@@ -36,7 +36,7 @@ public class RatePopup : GenericPopup
         {
             parent.GetComponent<SelectLevelController>().DisableInterface();
             GA.API.Design.NewEvent("RatePopup:Later");
-            gameStatus.savedProperties.showRate = false;
+            gameStatus.SetShowRate(false);
             gameStatus.SaveGameStatus();
             ClosePopup();
             

@@ -132,8 +132,12 @@ public class RefillPopUp : GenericPopup
     public override void BackButtonPresssed()
     {
         base.BackButtonPresssed();
-        // Back always goes to the in-game menu, whatever the last popup was.
-        loader.LoadPopup(PopupNames.InGameMenu_Popup.ToString(), null);
+        // In game, back goes to the in-game menu, whatever the last popup was; elsewhere it only
+        // closes the popup.
+        if (lastInterface == GUIInterfaceNames.InGameInterface.ToString())
+        {
+            loader.LoadPopup(PopupNames.InGameMenu_Popup.ToString(), null);
+        }
     }
 
 

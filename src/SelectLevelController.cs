@@ -248,6 +248,7 @@ public class SelectLevelController : GenericInterfaceController {
 			Object.Destroy ( navigationBar );
 			LoadNewScene ( ("Level" + levelToLoad), true, LoadingDirection.Default, LoadingGraphics.LoadingPrefab.ToString ());
 		} else {
+			gameStatus.refill = GameStatus.Refill.selectLevel;
 			LoadPopup ( PopupNames.Refill_Popup.ToString () , gameObject );
 
 		}

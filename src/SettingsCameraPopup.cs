@@ -66,7 +66,6 @@ public class SettingsCameraPopup : GenericPopup
         if (button.name == AllButtons.CloseButton_SettingsCamera_Popup.ToString())
         {
             soundManager.AddFxSound(SoundNames.ButtonGeneric, false);
-            Singleton<LevelManager>.Instance.ResumeGame();
             ClosePopup();
         }
 
@@ -128,11 +127,12 @@ public class SettingsCameraPopup : GenericPopup
     }
 
     /// <summary>
-    /// Stores the tuned values per car and saves them, so any path that closes the popup keeps
-    /// them.
+    /// Stores the tuned values per car and saves them, and lets the game go on, so any path that
+    /// closes the popup keeps them and resumes.
     /// </summary>
     public override void ClosePopup()
     {
+        Singleton<LevelManager>.Instance.ResumeGame();
         base.ClosePopup();
         gameStatus.SetCameraProperties(Singleton<LevelManager>.Instance.inGameCameraManager.cameraPropertiesSaves, Singleton<LevelManager>.Instance.currentCar);
         gameStatus.SaveGameStatus();

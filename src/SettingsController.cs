@@ -77,9 +77,11 @@ public class SettingsController : GenericInterfaceController {
 	void ResetAll ()
 	{
 
-		// Deletes every PlayerPrefs key, not only level progress; values already loaded into
-		// memory stay as they are until they are read again.
+		// Deletes every PlayerPrefs key, not only level progress, then reloads the defaults so the
+		// save on leaving writes them.
 		PlayerPrefs.DeleteAll ();
+		gameStatus.LoadGeneralProperties ();
+		gameStatus.LoadGameProperties ();
 	}
 
 	void CheckMusic () 

@@ -37,7 +37,7 @@ public class TextManager : IMultilanguage {
 		XmlDocument document = new XmlDocument ();
 		document.LoadXml ( asset.text );
 		foreach ( XmlNode text in document.SelectNodes ( "/texts/language[@id='" + currentLanguage + "']/text" ) ) {
-			texts [text.Attributes ["id"].Value] = text.InnerText.Trim ();
+			texts [text.Attributes ["id"].Value] = text.InnerText;
 		}
 	}
 

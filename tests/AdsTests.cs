@@ -44,6 +44,12 @@ public class AdsTests : GameTest
 		Assert.True (closed);
 		Assert.False (AdmobAd.Instance ().bannerShown);
 		Assert.Equal (new[] { "AdClose:Done" }, GA.Events);
+
+		// The next one, from the test button, counts down from the start again.
+		closed = false;
+		ads.showGuiButtons = true;
+		Click (100, 130);
+		Assert.False (closed);
 	}
 
 	[Fact]

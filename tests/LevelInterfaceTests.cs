@@ -40,6 +40,15 @@ public class LevelInterfaceTests : GameTest
 		Step (30);
 		Assert.True (level.timeManager.GetFloatTime () > time);
 
+		// Back does what Resume does.
+		Assert.True (GameContent.Press ("MenuButton_InGameInterface"));
+		GameContent.PressBack ();
+		time = level.timeManager.GetFloatTime ();
+		Step (30);
+		Assert.Null (GameObject.Find ("InGameMenu_Popup"));
+		Assert.Equal (1, Time.timeScale);
+		Assert.True (level.timeManager.GetFloatTime () > time);
+
 		// The HUD takes input again; the menu's Menu leaves even while the game is paused.
 		Assert.True (GameContent.Press ("MenuButton_InGameInterface"));
 		Press ("MenuButton_InGameMenuPopup", "SelectLevel");
@@ -113,6 +122,13 @@ public class LevelInterfaceTests : GameTest
 		Assert.True (GameContent.Press ("CameraSettingsButton_InGameInterface"));
 		GameContent.Press ("RotationButtonPositiv_SettingsCamera_Popup");
 		Assert.Equal (new[] { 0.5f, 180f }, new[] { offsets.rotationReverse, offsets.rotation }, new Near ());
+
+		// Back closes it too, and the clock goes on.
+		GameContent.PressBack ();
+		time = level.timeManager.GetFloatTime ();
+		Step (30);
+		Assert.Null (GameObject.Find ("SettingsCamera_Popup"));
+		Assert.True (level.timeManager.GetFloatTime () > time);
 	}
 
 	class Near : System.Collections.Generic.IEqualityComparer<float>

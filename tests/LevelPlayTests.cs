@@ -22,6 +22,9 @@ public class LevelPlayTests : GameTest
 		Assert.True (spots[0].activeSelf);
 		Assert.False (spots[1].activeSelf);
 		Assert.True (truckCargo.activeSelf);
+		// A drop-off spot's cargo appears only at the drop.
+		GameObject spotCargo = spots[0].transform.Find ("Crate").gameObject;
+		Assert.False (spotCargo.activeSelf);
 
 		// Parked means within 0.4 units and 7 degrees of the spot's heading reversed.
 		Park (lm, 0, dx: 0.45f);
@@ -33,12 +36,15 @@ public class LevelPlayTests : GameTest
 		Assert.NotNull (GameObject.Find ("Smoke_Car_1(Clone)"));
 		Assert.Equal (Color.white, spots[0].transform.Find ("Sign").renderer.material.GetColor ("_TintColor"));
 		// The camera goes over to the spot's cargo and back, then the next spot takes over.
-		Vector3 cargo = spots[0].transform.Find ("Crate").position;
+		Vector3 cargo = spotCargo.transform.position;
 		Assert.True (GameContent.StepUntil (() => (watchPoint.position - cargo).magnitude < 0.01f, 130));
+		Step ();
+		Assert.True (spotCargo.activeSelf);
 		Assert.True (GameContent.StepUntil (() => lm.checkParking.currentNrParking == 1, 130));
 		Assert.True ((lm.playerGo.transform.TransformPoint (0, 1, 5) - watchPoint.position).magnitude < 0.001f);
 		Assert.True (spots[0] == null);
 		Assert.True (spots[1].activeSelf);
+		Assert.True (spots[1].transform.Find ("Crate").gameObject.activeSelf);
 		Assert.False (lm.playerGo.rigidbody.isKinematic);
 
 		// A pick-up: the cargo leaves the spot and shows on the truck once the camera is back.
@@ -54,7 +60,13 @@ public class LevelPlayTests : GameTest
 	[Fact]
 	public void TheFireTruckPutsTheFireOutBeforeTheSequenceGoesOn ()
 	{
-		LevelManager lm = GameContent.StartLevel (GameContent.FireLevel, GameContent.FireTruck);
+		// With the truck the game's data gives it, the fire level has no fire and goes on as any other.
+		LevelManager lm = GameContent.StartLevel (GameContent.FireLevel);
+		Assert.Null (GameObject.Find ("FOC"));
+		Park (lm, 0);
+		Assert.True (GameContent.StepUntil (() => lm.checkParking.currentNrParking == 1, 260));
+
+		lm = GameContent.PlayLevel (GameContent.FireLevel, GameContent.FireTruck);
 		ParticleEmitter water = GameObject.Find ("Water1").GetComponent<ParticleEmitter> ();
 		ParticleSystem fire = GameObject.Find ("FOC").transform.Find ("Fire1").GetComponent<ParticleSystem> ();
 		Assert.Equal (0, water.maxEmission);
@@ -111,8 +123,8 @@ public class LevelPlayTests : GameTest
 		Step ();
 
 		Assert.Equal (3, lm.numberOfStars);
-		Assert.Contains ("3", Text ("StarsText").text);
-		Assert.EndsWith ("800 $", Text ("CashText").text);
+		Assert.Equal ("You earned 3 stars", Text ("StarsText").text);
+		Assert.Equal ("Cash earned: 800 $", Text ("CashText").text);
 		Assert.Equal (5, Status.GetFuel ());
 
 		Restart ();

@@ -37,7 +37,8 @@ public class MenuTests : GameTest
 		GeneralProperties saved = new SaveManager ().Load (0);
 		Assert.Equal ((0f, 0f, false), (saved.musicVolume, saved.fxVolume, saved.isSteeringWheel));
 
-		// The screen shows the sound manager's state; Reset wipes every preference, leaving saves again.
+		// The screen shows the sound manager's state; Reset wipes every preference, and leaving saves
+		// the defaults.
 		Press ("SettingsButton_TitleScreen", "Settings");
 		Assert.Equal ("Off", Text ("MusicStatusText").text);
 		Press ("MusicButton_Settings");
@@ -46,7 +47,8 @@ public class MenuTests : GameTest
 		Assert.False (PlayerPrefs.HasKey ("serializedDataGeneral0"));
 		GameContent.PressBack ();
 		WaitFor ("TitleScreen");
-		Assert.Equal (1f, new SaveManager ().Load (0).musicVolume);
+		saved = new SaveManager ().Load (0);
+		Assert.Equal ((1f, 1f, true), (saved.musicVolume, saved.fxVolume, saved.isSteeringWheel));
 	}
 
 	[Fact]
@@ -75,6 +77,11 @@ public class MenuTests : GameTest
 		Assert.Equal (1, Enumerable.Range (0, level0.childCount).Count (i => level0.GetChild (i).name == "3Stars(Clone)"));
 		Press ("CloseButton_RefillPopUp");
 		Assert.False (Open ("Refill_Popup"));
+		// Outside a level back only closes it.
+		Press ("Level_2");
+		GameContent.PressBack ();
+		Step (2);
+		Assert.Equal ((false, false), (Open ("Refill_Popup"), Open ("InGameMenu_Popup")));
 
 		Press ("BackButton_NavBar", "TitleScreen");
 		Status.SetFuel (1);
@@ -95,6 +102,12 @@ public class MenuTests : GameTest
 		Assert.Empty (EngineHost.OpenedUrls);
 		Assert.False (Status.savedProperties.showRate);
 
+		// The choice is saved: after a restart the popup stays shut.
+		Restart ();
+		Assert.True (GameContent.Boot ());
+		Press ("PlayButton_TitleScreen", "SelectLevel");
+		Assert.False (Open ("Rate_Popup"));
+
 		Press ("BackButton_NavBar", "TitleScreen");
 		Status.savedProperties.showRate = true;
 		Press ("PlayButton_TitleScreen", "SelectLevel");
@@ -112,10 +125,10 @@ public class MenuTests : GameTest
 	public void NavigationBarShowsMoneyAndFuelInStepAndGasOpensTheRefill ()
 	{
 		Assert.True (GameContent.Boot ());
-		Status.AddCoins (1234);
+		Status.AddCoins (7000);
 		Status.SetFuel (2);
 		Press ("PlayButton_TitleScreen", "SelectLevel");
-		Assert.Equal ("1234 $", Text ("MoneyText").text);
+		Assert.Equal ("7000 $", Text ("MoneyText").text);
 		Assert.Equal (2, FullLines ());
 		Status.AddFuel (1);
 		Status.TriggerApplyFuelEvent ();
@@ -124,6 +137,9 @@ public class MenuTests : GameTest
 		Press ("GasButton_NavBar");
 		Assert.True (Open ("Refill_Popup"));
 		Assert.Equal ((GameStatus.Refill.addFuel, "NavigationBar(Clone)"), (Status.refill, Status.GetLastInterface ()));
+		// A buy refreshes the money with the fuel.
+		Press ("pack5");
+		Assert.Equal (("4000 $", 4), (Text ("MoneyText").text, FullLines ()));
 	}
 
 	[Fact]
@@ -155,20 +171,24 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void AWatchedVideoGrantsOneFuelOnce ()
+	public void AWatchedVideoAtTheLevelSelectGrantsOneFuelOnceAndStaysThere ()
 	{
-		Assert.True (GameContent.Boot ());
-		Status.SetFuel (1);
-		Press ("PlayButton_TitleScreen", "SelectLevel");
-		Press ("GasButton_NavBar");
+		// A level was played, so the HUD has set the refill mode; the level select sets its own.
+		Assert.NotNull (GameContent.StartLevel (3));
+		Status.SetFuel (0);
+		Press ("MenuButton_InGameInterface");
+		Press ("MenuButton_InGameMenuPopup", "SelectLevel");
+		Press ("Level_0");
 		Press ("WatchVideoButton_RefillPopup");
+		Step (60);
+		Assert.Equal ("MainScene", Application.loadedLevelName);
 		Assert.False (Open ("Refill_Popup"));
-		Assert.Equal ((2, 2, 2), (Status.GetFuel (), SavedGame ().fuel, FullLines ()));
+		Assert.Equal ((1, 1, 1), (Status.GetFuel (), SavedGame ().fuel, FullLines ()));
 		Assert.Contains ("VideoAd:Completed", GA.Events);
 		// The handlers went with the popup: another video grants nothing.
 		AdmobAd.Instance ().ShowRewardedVideo ();
 		Step (2);
-		Assert.Equal (2, Status.GetFuel ());
+		Assert.Equal (1, Status.GetFuel ());
 	}
 
 	[Fact]
