@@ -79,8 +79,7 @@ public static partial class GameContent
 		new GameObject ("CarPosition").transform.position = carPosition;
 		new GameObject ("ToRay").transform.position = new Vector3 (0, 50, 30);
 		GameObject parkings = new GameObject ("Parkings");
-		GameStatus status = GameManager.Instance.GetGameStatus ();
-		bool onFire = level == FireLevel && status.saves[status.currentSave].levels[level].currentCar == FireTruck;
+		bool onFire = level == FireLevel && GameManager.Instance.GetGameStatus ().GetCurrentLevelCar () == FireTruck;
 		for (int i = 0; i < ParkingCount (level); i++) {
 			GameObject spot = Child (parkings, "Parking_" + i, 0, 0);
 			spot.transform.position = ParkingPosition (i);

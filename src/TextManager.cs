@@ -29,11 +29,6 @@ public class TextManager : IMultilanguage {
 	{
 		texts.Clear ();
 		TextAsset asset = Resources.Load ( xmlName ) as TextAsset;
-		if ( asset == null ) {
-			Debug.LogError ( "Text file " + xmlName + " not found" );
-			return;
-		}
-
 		XmlDocument document = new XmlDocument ();
 		document.LoadXml ( asset.text );
 		foreach ( XmlNode text in document.SelectNodes ( "/texts/language[@id='" + currentLanguage + "']/text" ) ) {
