@@ -14,12 +14,25 @@ public class ChangeSpriteButtonStates : MonoBehaviour
 				buttonPressedSprite;
 	
 	/// <summary>
-	/// Unsubscribes from the input manager taken in Start; if the object is disabled before Start
-	/// runs, inputInterface is still null here.
+	/// Subscribes again when re-enabled; the first subscription is made in Start.
+	/// </summary>
+	void OnEnable()
+	{
+		if (inputInterface != null)
+		{
+			inputInterface.onButtonHover += ButtonPressed;
+		}
+	}
+
+	/// <summary>
+	/// Unsubscribes from the input manager taken in Start, if Start has run.
 	/// </summary>
 	void OnDisable()
 	{
-		inputInterface.onButtonHover -= ButtonPressed;
+		if (inputInterface != null)
+		{
+			inputInterface.onButtonHover -= ButtonPressed;
+		}
 	}
 	/// <summary>
 	/// Matching is by GameObject name, so every button sharing this name reacts to the same hover.

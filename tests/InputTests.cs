@@ -81,6 +81,12 @@ public class InputTests : GameTest
 		Step ();
 		Assert.Same (normal, look.sprite);
 		Assert.Equal (Vector3.one, button.transform.localScale);
+		// A panel hidden and shown again: the button still reacts to hover.
+		button.SetActive (false);
+		button.SetActive (true);
+		EngineHost.SetMouse (onButton);
+		Step ();
+		Assert.Same (hover, look.sprite);
 
 		CursorManager cursors = new GameObject ("Cursor").AddComponent<CursorManager> ();
 		cursors.defaultCursor = new Texture2D ();
