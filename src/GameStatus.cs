@@ -126,7 +126,7 @@ public class GameStatus
 	public void SetTutorialScreenState (bool _showTutorial)
 	{
 		requestGameSave = true;
-		saves [currentSave].showTutorial = false;
+		saves [currentSave].showTutorial = _showTutorial;
 	}
 
 	public bool GetTutorialScreenState ()
@@ -389,10 +389,11 @@ public class GameStatus
 	}
 
 	/// <summary>
-	/// Writes through SaveGameStatus right away, but it saves only files already flagged.
+	/// Flags the game save and writes it through SaveGameStatus right away.
 	/// </summary>
 	public void SetCurrentCar (int _currentCar)
 	{
+		requestGameSave = true;
 		currentCar = _currentCar;
 		saves [currentSave].currentCar = _currentCar;
 		SaveGameStatus ();

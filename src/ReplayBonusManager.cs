@@ -27,6 +27,7 @@ public class ReplayBonusManager
     {
         if (!PlayerPrefs.HasKey(saveName))
         {
+            consecutiveDays = PlayerPrefs.GetInt("consecutiveDays");
             SaveTime(0, saveName);
             Debug.Log("first time");
             return consecutiveDays.ToString();
@@ -94,7 +95,7 @@ public class ReplayBonusManager
 	    if(!PlayerPrefs.HasKey(saveName.ToString()))
 	    {
 	        Debug.Log ("first time");
-            SaveTime(0, saveName);
+            SaveTime(saveName);
 	    }
 	               
 

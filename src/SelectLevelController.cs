@@ -99,7 +99,6 @@ public class SelectLevelController : GenericInterfaceController {
 		// from the text after the first underscore.
 		if (button.name.Contains ( "Level_") ) {
 			print (button.name);
-			soundManager.AddFxSound( SoundNames.ButtonGeneric , false);
 			CheckLevel ( button.name );
 		}
 
@@ -270,6 +269,7 @@ public class SelectLevelController : GenericInterfaceController {
 	public override void OnDestroy ()
 	{
 		base.OnDestroy ();
+		gameStatus.onApplyFuel -= CheckFuel;
 		gameStatus.SetSelectedLevel ( levelToLoad );
 		gameStatus.SaveGameStatus ();
 	}
