@@ -171,9 +171,9 @@ public class Bot : MonoBehaviour
             currentWaypoint++;
         }
 
-        // Going forward wraps to 0 only after passing childCount, and going back wraps to
-        // childCount - 1.
-        if (currentWaypoint > waypointsHolder.childCount)
+        // Going forward wraps to 0 after the last waypoint, childCount - 1, and going back wraps
+        // to childCount - 1.
+        if (currentWaypoint >= waypointsHolder.childCount)
         {
             currentWaypoint = 0;
         }
@@ -182,11 +182,12 @@ public class Bot : MonoBehaviour
             currentWaypoint = waypointsHolder.childCount - 1;
         }
 
+        int number;
         for (int i = 0; i < waypointsHolder.childCount; i++)
         {
-            // Names are matched with Contains, so the first child whose name holds the number is
-            // used; 1 also matches a name ending in 12.
-            if (waypointsHolder.GetChild(i).name.Contains(currentWaypoint.ToString()))
+            // The number after the first nine characters, read as for the first waypoint, must
+            // equal currentWaypoint.
+            if (int.TryParse(waypointsHolder.GetChild(i).name.Substring(9), out number) && number == currentWaypoint)
             {
                 target = waypointsHolder.GetChild(i);
                 break;

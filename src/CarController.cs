@@ -184,8 +184,9 @@ public class CarController : MonoBehaviour {
                 if(brake)
                 {
                     
-                    // While braking no motor torque is set, so the last motor torque on the
-                    // collider is left as it was.
+                    // While braking the motor torque is dropped, so the motor does not fight the
+                    // brake.
+                    wheels[i].collider.motorTorque = 0;
                     wheels[i].collider.brakeTorque = brakePower;
                 }
                 else

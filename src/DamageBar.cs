@@ -34,9 +34,8 @@ public class DamageBar : MonoBehaviour
         if (LevelManager.Instance.playerGo != null)
         {
             carManager = LevelManager.Instance.playerGo.GetComponent<CarManager>();
+            carManager.onApplyHit += CheckDamage;
         }
-
-        carManager.onApplyHit += CheckDamage;
     }
 
     private void Update()

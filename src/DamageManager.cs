@@ -24,8 +24,12 @@ public class DamageManager
         damageBar = GameObject.Find("HUD_Life").transform;
 
         initalPosition = damageBar.eulerAngles.z;
-        totalDamage = carManager.totalDamage;
-        carManager.onApplyDamage += CalculateDamage;
+        // Without a player there is no car to read or follow.
+        if (carManager != null)
+        {
+            totalDamage = carManager.totalDamage;
+            carManager.onApplyDamage += CalculateDamage;
+        }
     }
 
     private void CalculateDamage(int damage)

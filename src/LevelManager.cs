@@ -535,11 +535,12 @@ public class LevelManager : Singleton<LevelManager>, ILevelController
 		else
 		{
 			// A replay that does not beat the previous reward leaves coinsToShowOnLevelComplete
-			// unchanged.
+			// unchanged; one that beats it becomes the new best.
 			if(intermediaryCoins > coinsAchievedPerLevel)
 			{
 				totalCoins += intermediaryCoins - coinsAchievedPerLevel;
 				coinsToShowOnLevelComplete = intermediaryCoins - coinsAchievedPerLevel;
+				coinsAchievedPerLevel = intermediaryCoins;
 			}
 			loader.LoadPopup(PopupNames.LevelCompleted_Popup.ToString(), null);
 		}
@@ -569,7 +570,10 @@ public class LevelManager : Singleton<LevelManager>, ILevelController
 	
 	public void GameOver()
 	{
-		Destroy(arrowManager);
+		if(arrowManager != null)
+		{
+			Destroy(arrowManager.gameObject);
+		}
 		Debug.Log("Game Over");
 		loader.LoadPopup(PopupNames.LevelFailed_Popup.ToString(), null);
 		timeManager.PauseTimer();

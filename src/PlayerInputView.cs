@@ -10,6 +10,7 @@ public class PlayerInputView : MonoBehaviour
 	private IPlayerInput playerInputController;
 	private ILoader assetsLoader;
 	private bool playerInputViewIsActive;
+	private bool interfaceWasLoaded;
 
 	/// <summary>
 	/// Handlers are hooked only after the asset loader reports an interface loaded, so input cannot
@@ -29,6 +30,7 @@ public class PlayerInputView : MonoBehaviour
 		Debug.Log(currentInterface+"was loaded");
 		// Unsubscribe at once so only the first loaded interface enables input.
 		assetsLoader.onInterfaceWasLoaded -= AllWasLoaded; 
+		interfaceWasLoaded = true;
 		EnableInterface();
 	}
 
@@ -61,6 +63,14 @@ public class PlayerInputView : MonoBehaviour
 	void OnDisable ()
 	{
 		DisableInterface ();
+	}
+
+	// Input stopped by OnDisable starts again once the object is active again.
+	void OnEnable ()
+	{
+		if (interfaceWasLoaded) {
+			EnableInterface ();
+		}
 	}
 
 	/// <summary>

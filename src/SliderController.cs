@@ -68,10 +68,11 @@ public class SliderController : MonoBehaviour
 
 	void OnDestroy ()
 	{
-
-		inputManager.onButtonPressed -= new ButtonPressed ( SlidePressed );
-		inputManager.onButtonUp -= new ButtonUp ( ReleasedButton );
-
+		// Null while the coroutine still waits for the input manager.
+		if ( inputManager != null ) {
+			inputManager.onButtonPressed -= new ButtonPressed ( SlidePressed );
+			inputManager.onButtonUp -= new ButtonUp ( ReleasedButton );
+		}
 	}
 
 	void ReleasedButton ( GameObject button )
@@ -144,8 +145,8 @@ public class SliderController : MonoBehaviour
 			{
 
 				// When released, the pedal eases back toward rest at rate 3·deltaTime, and
-				// acceleration drops to 0 right away.
-				if(Mathf.Abs(referencePedala.transform.localPosition.y- initialPozPedala.y)>0.1f) 	
+				// acceleration drops to 0 right away; the pedal is null until the coroutine finds it.
+				if(referencePedala != null && Mathf.Abs(referencePedala.transform.localPosition.y- initialPozPedala.y)>0.1f) 	
 					{
 			
 						float lerpPozY=referencePedala.transform.localPosition.y;	

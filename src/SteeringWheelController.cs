@@ -31,7 +31,8 @@ public class SteeringWheelController : MonoBehaviour
 	internal float steerWheelRotation;
 
 	float currentSteerWheelRotation;
-	float maxSteerWheelRotation;
+	// Set before the coroutine runs, so steerWheelRotation is 0, not 0 / 0, until then.
+	float maxSteerWheelRotation = 360;
 
 	public delegate void ApplySteerWheel( float _steerWheelRotation );
 	
@@ -75,10 +76,13 @@ public class SteeringWheelController : MonoBehaviour
 
 	void OnDestroy ()
 	{
-		inputManager.onButtonPressed -= new ButtonPressed ( WheelPressed );
-		inputManager.onScreenTouch -= new ScreenTouch ( TakePosition );
-		inputManager.onButtonDown -= new ButtonDown ( InitialTouch );
-		inputManager.onButtonUp -= new ButtonUp ( ReleasedButton );
+		// Null while the coroutine still waits for the input manager.
+		if ( inputManager != null ) {
+			inputManager.onButtonPressed -= new ButtonPressed ( WheelPressed );
+			inputManager.onScreenTouch -= new ScreenTouch ( TakePosition );
+			inputManager.onButtonDown -= new ButtonDown ( InitialTouch );
+			inputManager.onButtonUp -= new ButtonUp ( ReleasedButton );
+		}
 	}
 
 	void Update ()

@@ -152,6 +152,7 @@ public class LevelPlayTests : GameTest
 		Assert.Equal (1, lm.numberOfStars);
 		Assert.Equal (60, lm.coinsToShowOnLevelComplete);
 		Assert.Equal (60, Status.GetTotalCoins ());
+		Assert.Equal (160, saved.coinsAchieved);
 		Assert.Equal (2, saved.starsAchieved);
 		Assert.Equal (0, Status.GetCurrentLevel ());
 		Assert.EndsWith ("60 $", Text ("CashText").text);

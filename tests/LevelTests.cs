@@ -111,15 +111,26 @@ public class LevelTests : GameTest
 		lm.playerGo.rigidbody.velocity = new Vector3 (0, 0, -5);
 		Step ();
 		Assert.Equal (0, wheels[2].collider.motorTorque);
-		// Throttle against the wheels' spin brakes all wheels and lights the brake light.
+		lm.playerGo.rigidbody.velocity = Vector3.zero;
+		Step ();
+		Assert.True (wheels[2].collider.motorTorque < 0);
+		// Throttle against the wheels' spin brakes all wheels, drops the motor and lights the brake light.
 		wheels[0].collider.rpm = 100;
 		Step (2);
 		Assert.Equal (20, wheels[3].collider.brakeTorque);
+		Assert.Equal (0, wheels[2].collider.motorTorque);
 		Assert.True (stop.activeSelf);
 		EngineHost.SetKey (KeyCode.DownArrow, false);
 		Step (2);
 		Assert.Equal (0, wheels[3].collider.brakeTorque);
 		Assert.False (reverse.activeSelf);
+
+		// The truck deactivated and active again still takes the keys.
+		lm.playerGo.SetActive (false);
+		lm.playerGo.SetActive (true);
+		EngineHost.SetKey (KeyCode.UpArrow, true);
+		Step (10);
+		Assert.True (wheels[2].collider.motorTorque > 0);
 	}
 
 	[Fact]

@@ -22,6 +22,11 @@ public class TrafficTests : GameTest
 		Transform route = GameObject.Find ("Waypoints").transform;
 		for (int i = 0; i < route.childCount; i++)
 			Assert.True (GameContent.StepUntil (() => Vector3.Distance (bot.position, route.GetChild (i).position) < 1.5f, 300), "Waypoint_" + i);
+		// Within 1 of the last, it turns toward the first at once, 1 degree a frame.
+		Assert.True (GameContent.StepUntil (() => Vector3.Distance (bot.position, route.GetChild (route.childCount - 1).position) < 1, 30));
+		float yaw = bot.eulerAngles.y;
+		Step ();
+		Assert.Equal (-1, Mathf.DeltaAngle (yaw, bot.eulerAngles.y), 2);
 	}
 
 	[Fact]
