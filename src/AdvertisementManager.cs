@@ -68,7 +68,8 @@ public class AdvertisementManager : MonoBehaviour
 	public void ShowFullScreenAd (string bannerID,float _loadingTime)
 	{
 		loadingTime = _loadingTime;
-		// Any reachability, not only Wi-Fi, sets this, and nothing here sets it back to false.
+		// Cleared for each ad, then set by any reachability, not only Wi-Fi.
+		wifiActive = false;
 		if (Application.internetReachability != NetworkReachability.NotReachable)
 		{
 			wifiActive = true;
@@ -127,7 +128,9 @@ public class AdvertisementManager : MonoBehaviour
 		AdmobAd.Instance().Init(interstitialId);
 		AdmobAd.Instance().LoadInterstitialAd(true);//force to load the appropriate size for tablets
 		// Each dismissal reloads the interstitial, so the next one is ready without another load
-		// call.
+		// call. Removed first, so a repeated load call leaves one handler each.
+		AdmobAdAgent.OnReceiveAdInterstitial -= AdLoaded;
+		AdmobAdAgent.OnDismissScreenInterstitial -= ReloadAd;
 		AdmobAdAgent.OnReceiveAdInterstitial += AdLoaded;
 		AdmobAdAgent.OnDismissScreenInterstitial += ReloadAd;
 	}

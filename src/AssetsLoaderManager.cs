@@ -171,7 +171,9 @@ public class AssetsLoaderManager : Singleton<AssetsLoaderManager>, ILoader
 		{
 			currentRestarts = 0;
 			nrOfRestarts = Random.Range(1, 3);
-			GameManager.instance.GetAdsManager().ShowInterstitialAdd();
+			// With ads off there is no ads manager to show the interstitial.
+			if (GameManager.instance.GetAdsManager() != null)
+				GameManager.instance.GetAdsManager().ShowInterstitialAdd();
 		}
 		
 		if(continueTransition)
@@ -189,11 +191,10 @@ public class AssetsLoaderManager : Singleton<AssetsLoaderManager>, ILoader
 		if(loadInterface)
 		{
 			loadInterface = false;
-			// With an interface pending, its load also continues the transition, or raises the
-			// middle event if autotransition was false.
+			// With an interface pending, its load continues the transition and raises the loaded
+			// event; a middle event was already raised for the scene if autotransition was false.
+			continueTransition = true;
 			BeginLoadingInterfaceProcess();
-
-			loadingAnimation.onNegativeTransitionDone += LoadingLevelComplete;
 		}
 		else
 		{

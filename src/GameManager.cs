@@ -103,9 +103,9 @@ public class GameManager : Singleton<GameManager>
 				textManager.SetCurrentLanguage (SuportedLanguages.EN);
 				textManager.ReadXML ("GameTextXML");
 		
-				// Dereferences advertisementManager with no null check, so this needs ads on and
-				// an "AdvertisementManager" object in the scene, or Start throws here.
-				advertisementManager.LoadBannerAd (AdsSettings.bannerPreloader);
+				// With ads off no ads manager is set, so no banner is loaded.
+				if (advertisementManager != null)
+						advertisementManager.LoadBannerAd (AdsSettings.bannerPreloader);
 			
 				// Removed again inside OnReceiveAd, so the interstitial preload runs only for the
 				// first ad received.
@@ -413,9 +413,9 @@ public class GameManager : Singleton<GameManager>
 								Debug.Log("esti prost?");
 						} else {
 								adClosed = true;
-								// This branch runs when ads are off, yet it calls
-								// advertisementManager, which then needs to be non-null.
-								advertisementManager.LoadInterstitialAd (AdsSettings.interstitialEndLevel);
+								// This branch runs when ads are off, when no ads manager is set.
+								if (advertisementManager != null)
+										advertisementManager.LoadInterstitialAd (AdsSettings.interstitialEndLevel);
 						}
 				}
 		

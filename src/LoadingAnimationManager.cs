@@ -41,10 +41,10 @@ public class LoadingAnimationManager : MonoBehaviour, ILoadingAnimation {
         loadingPrefab = Instantiate(Resources.Load("Loading/" + graphicForLoad)) as GameObject;
         SpriteRenderer sprR;
         sprR = loadingPrefab.transform.FindChild("LoadingBackground").GetComponent<SpriteRenderer>();
-        // Half of the sprite's world size times the root scale. For example, bounds 10 wide at
-        // scale 1 gives 5, the offset that puts the sprite just off-screen.
-        textureDimensionX = (sprR.bounds.size.x / 2) * loadingPrefab.transform.localScale.x;
-        textureDimensionY = (sprR.bounds.size.y / 2) * loadingPrefab.transform.localScale.y;
+        // Half of the sprite's world size, which already includes the root scale. For example,
+        // bounds 10 wide give 5, the offset that puts the sprite just off-screen.
+        textureDimensionX = sprR.bounds.size.x / 2;
+        textureDimensionY = sprR.bounds.size.y / 2;
         switch (dir)
         {
             case LoadingDirection.BottomToTop://pozitionare in partea de jos a popupului

@@ -37,6 +37,7 @@ public class SoundManager : MonoBehaviour, ISound
     //tags for extra functionality of the fade
     private bool fadeOutComplete;
     private bool startNewLoop;
+    private bool newLoopLoops = true;
 
     private bool stopAllSounds; //true/false
     private bool fadeOutFx;
@@ -175,7 +176,7 @@ public class SoundManager : MonoBehaviour, ISound
             fadeOutComplete = false;
             startNewLoop = false;
             fadeIn = true;
-            StartLoopSound(loopSoundName);
+            StartLoopSound(loopSoundName, newLoopLoops);
         }
 
         // Fades and mutes own the source volumes, so a pending volume change waits until they
@@ -253,8 +254,8 @@ public class SoundManager : MonoBehaviour, ISound
     public void AddLoopSound(SoundNames sound, bool _fadeIn = true,bool loop =true)
     { 
 
-        // Asking for the track already current does nothing. The initial WhoosIn value means that
-        // sound is ignored until another track has been set.
+        // Asking for the track already current does nothing. The initial WhoosIn value, set again
+        // when the music stops, means that sound is ignored until another track has been set.
         if (currentLoopSound != sound)
         {
             try
@@ -269,19 +270,21 @@ public class SoundManager : MonoBehaviour, ISound
                 {
                     loopAudioSource.volume = musicVolume;
                 }
+                // Without fade-in the new track starts at once. Else when a track is playing it
+                // fades out first and Update starts the new one; otherwise the new track starts
+                // silent and fades in.
                 if (!_fadeIn)
                 {
                     StartLoopSound(loopSoundName,loop);
                 }
-                // When a track is playing it fades out first and Update starts the new one.
-                // Otherwise the new track starts silent and fades in.
-                if (loopAudioSource.isPlaying)
+                else if (loopAudioSource.isPlaying)
                 {
                     Debug.Log("is playing");
                     //we set this to fade out the current sound first and then fade in
                     fadeOutLoop = true;
                     fadeOutComplete = false;
                     startNewLoop = true;
+                    newLoopLoops = loop;
                 }
                 else
                 {
@@ -326,7 +329,7 @@ public class SoundManager : MonoBehaviour, ISound
                     if (!loop)
                     {
                         // One-shots overlap on the shared source. Looped fx replace its clip.
-                        fxAudioSource.PlayOneShot((AudioClip)tempAudio, fxAudioSource.volume);
+                        fxAudioSource.PlayOneShot((AudioClip)tempAudio, 1f);
                     }
                     else
                     {
@@ -397,13 +400,17 @@ public class SoundManager : MonoBehaviour, ISound
     //This methods needs to be called after pop up method is called
     public void StopAllSounds()
     {
+        currentLoopSound = SoundNames.WhoosIn;
         try
         {
-            loopAudioSource.volume = 0;
-            if (loopAudioSource.isPlaying)
+            if (loopAudioSource != null)
             {
-                loopAudioSource.Stop();
-                 loopAudioSource.clip = null;
+                loopAudioSource.volume = 0;
+                if (loopAudioSource.isPlaying)
+                {
+                    loopAudioSource.Stop();
+                    loopAudioSource.clip = null;
+                }
             }
             fxAudioSource.volume = 0;
             if (fxAudioSource.isPlaying)
@@ -420,6 +427,7 @@ public class SoundManager : MonoBehaviour, ISound
     public void DestroyAllSounds()
     {
         Debug.Log("DESTROY ALL SOUNDS");
+        currentLoopSound = SoundNames.WhoosIn;
 
         if (loopAudioSource)
         {
@@ -451,6 +459,7 @@ public class SoundManager : MonoBehaviour, ISound
         if (stopAllSounds)
         {
             stopAllSounds = false;
+            loopAudioSource.volume = musicVolume;
             loopAudioSource.Play();
           
             fxAudioSource.volume = fxVolume;
@@ -482,7 +491,6 @@ public class SoundManager : MonoBehaviour, ISound
             {
                 canStartSound = true;
                 targetAudioSource.volume = 0;
-                fadeOutComplete = true;
 
                 targetAudioSource.Stop();
                 targetAudioSource.clip = null;
@@ -490,6 +498,7 @@ public class SoundManager : MonoBehaviour, ISound
                 if (targetAudioSource == loopAudioSource)
                 {
                     fadeOutLoop = false;
+                    fadeOutComplete = true;
                 }           
                 else if (targetAudioSource == fxAudioSource)
                 {
@@ -546,6 +555,7 @@ public class SoundManager : MonoBehaviour, ISound
     public void StopMusic()
     {
         Debug.Log("STOP MUSIC SOUNDS");
+        currentLoopSound = SoundNames.WhoosIn;
         if (loopAudioSource != null)
         {
             loopAudioSource.Stop();

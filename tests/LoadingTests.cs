@@ -67,11 +67,22 @@ public class LoadingTests : GameTest
 		Assert.True (GameContent.StepUntil (() => GameContent.lastLoadedInterface == "Garage", 60));
 
 		GameContent.lastLoadedInterface = null;
+		int loads = 0, middles = 0;
+		loader.onInterfaceWasLoaded += name => loads++;
 		loader.LoadInterfaceInNewScene ("Garage", "TitleScreen", true, LoadingDirection.RightToLeft, "LoadingPrefab");
 		Assert.Equal (17.89f, Cover ().position.x, 2);
 		Assert.True (GameContent.StepUntil (() => GameObject.Find ("TitleScreen") != null, 60));
 		Assert.NotNull (GameObject.Find ("GarageContent"));
 		Assert.True (GameContent.StepUntil (() => GameContent.lastLoadedInterface == "TitleScreen", 60));
+		Assert.Null (GameObject.Find ("LoadingPrefab(Clone)"));
+		Assert.Equal (1, loads);
+
+		// Without autotransition it stops once, after the scene, until it is told to go on.
+		loader.onMiddleTransitionReached += () => { middles++; ((AssetsLoaderManager)loader).ContinueLevelTransition (); };
+		loader.LoadInterfaceInNewScene ("Garage", "TitleScreen", false, LoadingDirection.Default, "LoadingPrefab");
+		Step (120);
+		Assert.Equal (1, middles);
+		Assert.Equal (2, loads);
 		Assert.Null (GameObject.Find ("LoadingPrefab(Clone)"));
 	}
 

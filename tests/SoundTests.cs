@@ -35,6 +35,16 @@ public class SoundTests : GameTest
 		sound.AddLoopSound (SoundNames.InGame_Music);
 		Step (5);
 		Assert.True (loop.volume >= 1f);
+
+		// Without fade-in the new track replaces the old one at once.
+		sound.AddLoopSound (SoundNames.TS_Music, false);
+		Step (10);
+		Assert.Equal ("TS_Music", loop.clip.name);
+		Assert.True (loop.isPlaying && loop.volume >= 1f);
+		// Once the music stops, the same track starts again.
+		sound.StopMusic ();
+		sound.AddLoopSound (SoundNames.TS_Music);
+		Assert.True (loop.isPlaying);
 	}
 
 	[Fact]
@@ -88,6 +98,12 @@ public class SoundTests : GameTest
 		Step ();
 		Assert.Equal (0.5f, sound.loopAudioSource.volume);
 		Assert.Equal (0.3f, sound.fxAudioSource.volume);
+
+		// A pause mutes all; resuming brings the music back at its volume.
+		sound.MuteAllSounds ();
+		sound.ResumeAllSounds ();
+		Step ();
+		Assert.Equal (0.5f, sound.loopAudioSource.volume);
 
 		// Volumes are clamped to 0..1.
 		sound.SetMusicVolume (3);

@@ -18,6 +18,30 @@ public class StartTests : GameTest
 	}
 
 	[Fact]
+	public void WithAdsOffTheIntroReachesTheTitleScreenAndScenesStillLoad ()
+	{
+		System.IO.TextWriter stderr = System.Console.Error;
+		System.IO.StringWriter errors = new System.IO.StringWriter ();
+		System.Console.SetError (errors);
+		GameContent.BuildBootScene ().ads = false;
+		Step ();
+		ILoader loader = GameManager.Instance.GetAssetLoader ();
+		loader.onInterfaceWasLoaded += name => GameContent.lastLoadedInterface = name;
+		WaitFor ("TitleScreen");
+		System.Console.SetError (stderr);
+		Assert.Equal ("", errors.ToString ());
+		Assert.Null (GameManager.Instance.GetAdsManager ());
+		// The loader's interstitial point comes after one or two level starts.
+		EngineHost.RegisterScene ("Empty", () => { });
+		for (int i = 0; i < 2; i++) {
+			AssetsLoaderManager.currentRestarts++;
+			GameContent.lastLoadedInterface = null;
+			loader.LoadNewScene ("Empty", true, LoadingDirection.Default, "LoadingPrefab");
+			WaitFor ("Empty");
+		}
+	}
+
+	[Fact]
 	public void TitleScreenBackOpensTheExitConfirmationWhoseNoClosesAndYesQuits ()
 	{
 		Assert.True (GameContent.Boot ());
