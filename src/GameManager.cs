@@ -123,14 +123,14 @@ public class GameManager : Singleton<GameManager>
 		void OnDisable ()
 		{
 				// Any of these managers can be null when its feature is off or after its intro
-				// step nulled it; the empty catch then skips every unsubscribe that follows the
-				// first failure.
+				// step nulled it, so each one is checked before its unsubscribe.
 				try {
-						saveManger.onLoadingDone -= LocalLoadingIsDone;
-						cloudSaveManager.onCloudLoadingDone -= CloudLoadingIsDone;
-						advertisementManager.onFullScreenAdClosed -= FullScreenAdIsClosed;
+						if (saveManger != null) saveManger.onLoadingDone -= LocalLoadingIsDone;
+						if (cloudSaveManager != null) cloudSaveManager.onCloudLoadingDone -= CloudLoadingIsDone;
+						if (advertisementManager != null) advertisementManager.onFullScreenAdClosed -= FullScreenAdIsClosed;
 						LogoManager.onLogoAnimationComplete -= LogoAnimationIsComplete;
-						videoManager.onVideoComplete -= VideoIsComplete;
+						if (videoManager != null) videoManager.onVideoComplete -= VideoIsComplete;
+						AdmobAdAgent.OnReceiveAd -= OnReceiveAd;
 				} catch { }
 		}
 
