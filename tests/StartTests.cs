@@ -23,12 +23,16 @@ public class StartTests : GameTest
 		System.IO.TextWriter stderr = System.Console.Error;
 		System.IO.StringWriter errors = new System.IO.StringWriter ();
 		System.Console.SetError (errors);
-		GameContent.BuildBootScene ().ads = false;
-		Step ();
-		ILoader loader = GameManager.Instance.GetAssetLoader ();
-		loader.onInterfaceWasLoaded += name => GameContent.lastLoadedInterface = name;
-		WaitFor ("TitleScreen");
-		System.Console.SetError (stderr);
+		ILoader loader;
+		try {
+			GameContent.BuildBootScene ().ads = false;
+			Step ();
+			loader = GameManager.Instance.GetAssetLoader ();
+			loader.onInterfaceWasLoaded += name => GameContent.lastLoadedInterface = name;
+			WaitFor ("TitleScreen");
+		} finally {
+			System.Console.SetError (stderr);
+		}
 		Assert.Equal ("", errors.ToString ());
 		Assert.Null (GameManager.Instance.GetAdsManager ());
 		// The loader's interstitial point comes after one or two level starts.
