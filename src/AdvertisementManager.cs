@@ -200,7 +200,7 @@ public class AdvertisementManager : MonoBehaviour
 		// FULL SCREEN AD IMPLEMENTATION
 		if (showFullScreenAdd)
 		{
-			Rect windowRect = new Rect (0, 0, (float)Screen.width, (float)Screen.height);		
+			Rect windowRect = new Rect (0, 0, Screen.width, Screen.height);		
 			GUI.DrawTexture (windowRect, bgTexture);
 
             // Width is a fraction of screen width and height keeps the texture aspect, e.g. 1080 /

@@ -113,7 +113,7 @@ public class AssetsLoaderManager : Singleton<AssetsLoaderManager>, ILoader
 	public void LoadPopup(string popupName, GameObject parent)
 	{
 		// Expects the prefab under Resources/Popups with a GenericPopup component.
-		GameObject popup = Instantiate(Resources.Load("Popups/" + popupName.ToString())) as GameObject;
+		GameObject popup = Instantiate(Resources.Load("Popups/" + popupName)) as GameObject;
 		popup.name = popupName;
 		popup.GetComponent<GenericPopup>().SetParent(parent);		
 	}

@@ -33,7 +33,7 @@ public class GeneralFunctions : MonoBehaviour
     }
     public static Vector2 WorldToScreen(Vector3 point3D, Camera _camera)
     {
-        return  (Vector2)_camera.WorldToScreenPoint(point3D);
+        return  _camera.WorldToScreenPoint(point3D);
     } 
     public static Vector3 ScreenToWorld(Vector2 point2D, Camera _camera)
     {

@@ -207,7 +207,7 @@ public class InGameInterfaceController : GenericInterfaceController
             timeText.text = "00:00";
         }
         else { 
-            timeText.text = timeManager.GetFormatedTime(-1f).ToString(); 
+            timeText.text = timeManager.GetFormatedTime(-1f); 
         }
         coinsText.text = LevelManager.Instance.totalCoins + " $";
     }

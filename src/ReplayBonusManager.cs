@@ -81,7 +81,7 @@ public class ReplayBonusManager
 
     public static void SaveTime(string saveName)
     {
-        PlayerPrefs.SetString(saveName.ToString(), DateTime.Now.ToBinary().ToString());
+        PlayerPrefs.SetString(saveName, DateTime.Now.ToBinary().ToString());
 
     }
 
@@ -92,7 +92,7 @@ public class ReplayBonusManager
 	/// </summary>
 	public static int HasTimePassed(int minutes,string saveName)
 	{
-	    if(!PlayerPrefs.HasKey(saveName.ToString()))
+	    if(!PlayerPrefs.HasKey(saveName))
 	    {
 	        Debug.Log ("first time");
             SaveTime(saveName);
@@ -100,7 +100,7 @@ public class ReplayBonusManager
 	               
 
 		    DateTime currentTimePlusAddedSeecons = DateTime.Now;
-		    long savedTicks = Convert.ToInt64(PlayerPrefs.GetString(saveName.ToString()));
+		    long savedTicks = Convert.ToInt64(PlayerPrefs.GetString(saveName));
 		    DateTime oldTime = DateTime.FromBinary(savedTicks);
 		    TimeSpan ts = currentTimePlusAddedSeecons.Subtract(oldTime);
        

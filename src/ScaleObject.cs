@@ -17,11 +17,11 @@ public class ScaleObject : MonoBehaviour {
 		
 		if (Screen.width > Screen.height)
 		{
-			dim2 = (float)(9) / (float)16;
+			dim2 = 9f / 16f;
 		}
 		else
 		{
-			dim2 = (float)(16) / (float)9;
+			dim2 = 16f / 9f;
 		}
 
 		// The factor replaces the chosen axes outright rather than multiplying the existing scale.
@@ -50,11 +50,11 @@ public class ScaleObject : MonoBehaviour {
 		
 		if (Screen.width > Screen.height)
 		{
-			dim2 = (float)(9) / (float)16;
+			dim2 = 9f / 16f;
 		}
 		else
 		{
-			dim2 = (float)(16) / (float)9;
+			dim2 = 16f / 9f;
 		}
 		float dimensionsChange = dim1 * dim2;
 		if(scaleType == ScaleType.Horizontal)

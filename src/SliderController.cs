@@ -93,17 +93,17 @@ public class SliderController : MonoBehaviour
 				pedalaGlobalXPoz=GeneralFunctions.WorldToScreen(referenceAccelerationButton.transform.position, CameraManager.guiCamera).x ;
 				actualTouch=position;
 
-				Vector3 referencePointTouch= (Vector3)actualTouch;
+				Vector3 referencePointTouch= actualTouch;
 				referencePointTouch.z=0;
 				referencePointTouch.x=pedalaGlobalXPoz;
 
-				Vector3 touchWorldPoint=GeneralFunctions.ScreenToWorld((Vector2)referencePointTouch,CameraManager.guiCamera);
+				Vector3 touchWorldPoint=GeneralFunctions.ScreenToWorld(referencePointTouch,CameraManager.guiCamera);
 
 				// The pedal is clamped to the world Y range between PedalaJos and PedalaSus.
 				if(touchWorldPoint.y<referencePedalaJos.transform.position.y)
 					{
 						referencePointTouch=GeneralFunctions.WorldToScreen(referencePedalaJos.transform.position, CameraManager.guiCamera);
-						touchWorldPoint=GeneralFunctions.ScreenToWorld((Vector2)referencePointTouch,CameraManager.guiCamera);
+						touchWorldPoint=GeneralFunctions.ScreenToWorld(referencePointTouch,CameraManager.guiCamera);
 		
 					}
 
@@ -111,7 +111,7 @@ public class SliderController : MonoBehaviour
 					{
 						referencePointTouch=GeneralFunctions.WorldToScreen(referencePedalaSus.transform.position, CameraManager.guiCamera);
 
-						touchWorldPoint=GeneralFunctions.ScreenToWorld((Vector2)referencePointTouch,CameraManager.guiCamera);		
+						touchWorldPoint=GeneralFunctions.ScreenToWorld(referencePointTouch,CameraManager.guiCamera);		
 					}
 		
 		
