@@ -43,7 +43,7 @@ public class CarController : MonoBehaviour {
 
         // The marker's local position becomes the rigidbody's center of mass, set before any
         // physics step uses it.
-        rigidbody.centerOfMass = new Vector3(centerOfMass.localPosition.x,centerOfMass.localPosition.y,centerOfMass.localPosition.z);
+        rigidbody.centerOfMass = centerOfMass.localPosition;
         rigidbody.interpolation = RigidbodyInterpolation.Interpolate;
       
         StartCoroutine(InitializareCarController());
@@ -116,8 +116,7 @@ public class CarController : MonoBehaviour {
 
             for (int i = 0; i < wheels.Length; i++)
             {
-                float intermediaryFloat = UpdateWheel(wheels[i].collider, wheels[i].graphics, wheels[i].rotation);
-                wheels[i].rotation += intermediaryFloat;
+                wheels[i].rotation += UpdateWheel(wheels[i].collider, wheels[i].graphics, wheels[i].rotation);
             }
         }
     

@@ -396,7 +396,7 @@ public class CheckParking : MonoBehaviour
                 MoveCamera(parkingCargo.cargo[0].transform.position.x, parkingCargo.cargo[0].transform.position.y, parkingCargo.cargo[0].transform.position.z, "FirstAnimationFinished");
                 // Saved after the tween starts but in the same frame, so it still holds the watch
                 // point's position from before the move.
-                previousPositionWatchPoint = new Vector3(LevelManager.Instance.inGameCameraManager.watchPointForward.position.x, LevelManager.Instance.inGameCameraManager.watchPointForward.position.y, LevelManager.Instance.inGameCameraManager.watchPointForward.position.z);
+                previousPositionWatchPoint = LevelManager.Instance.inGameCameraManager.watchPointForward.position;
             }
         }
         else

@@ -8,8 +8,6 @@ public class DS_Decals : Decals
 	/// </summary>
 	protected override DecalsMeshRenderer AddDecalsMeshRendererComponentToGameObject(GameObject a_GameObject)
 	{
-		DecalsMeshRenderer decalsMeshRenderer = a_GameObject.AddComponent<DS_DecalsMeshRenderer>();
-
-		return decalsMeshRenderer;
+		return a_GameObject.AddComponent<DS_DecalsMeshRenderer>();
 	}
 }

@@ -8,8 +8,6 @@ public class DS_SkinnedDecals : SkinnedDecals
 	/// </summary>
 	protected override SkinnedDecalsMeshRenderer AddSkinnedDecalsMeshRendererComponentToGameObject(GameObject a_GameObject)
 	{
-		SkinnedDecalsMeshRenderer skinnedDecalsMeshRenderer = a_GameObject.AddComponent<DS_SkinnedDecalsMeshRenderer>();
-
-		return skinnedDecalsMeshRenderer;
+		return a_GameObject.AddComponent<DS_SkinnedDecalsMeshRenderer>();
 	}
 }

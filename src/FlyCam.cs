@@ -20,13 +20,9 @@ public class FlyCam : MonoBehaviour {
 		if(WaypointCam.waypoints.Length > 0){
 			// Work out the distance to the waypoint
 			Vector3 distanceToWaypoint = transform.InverseTransformPoint( 
-			    new Vector3(WaypointCam.waypoints[currentWaypoint].position.x,
-			                WaypointCam.waypoints[currentWaypoint].position.y,
-			                WaypointCam.waypoints[currentWaypoint].position.z) );
+			    WaypointCam.waypoints[currentWaypoint].position );
 			
-			Vector3 waypointPos = new Vector3(WaypointCam.waypoints[currentWaypoint].position.x,
-			                                  WaypointCam.waypoints[currentWaypoint].position.y,
-			                                  WaypointCam.waypoints[currentWaypoint].position.z);
+			Vector3 waypointPos = WaypointCam.waypoints[currentWaypoint].position;
 			
 			Quaternion rotation = Quaternion.LookRotation(waypointPos - transform.position);
 			// With rotateSpeed 1 at 60 fps, each frame turns about 1/60 of the remaining angle.

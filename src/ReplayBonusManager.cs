@@ -69,11 +69,10 @@ public class ReplayBonusManager
                 // past 24 because only Hours is formatted.
                 oldTime = oldTime.AddHours(24);
                 ts = oldTime.Subtract(currentTimePlusAddedSeecons);
-                 string tim = String.Format("{0:D2}:{1:D2}:{2:D2}", 
+                 return String.Format("{0:D2}:{1:D2}:{2:D2}", 
                                  ts.Hours, 
                                  ts.Minutes,
                                  ts.Seconds);
-                 return tim;
             }
         
         }
@@ -104,9 +103,7 @@ public class ReplayBonusManager
 		    DateTime oldTime = DateTime.FromBinary(savedTicks);
 		    TimeSpan ts = currentTimePlusAddedSeecons.Subtract(oldTime);
        
-            int reward = (int)ts.TotalMinutes / minutes;
-            double rem =  (ts.TotalMinutes % minutes);
-            return reward;
+            return (int)ts.TotalMinutes / minutes;
             
 	}
 

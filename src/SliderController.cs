@@ -116,7 +116,7 @@ public class SliderController : MonoBehaviour
 		
 		
 	
-				referencePedala.transform.position=new Vector3(touchWorldPoint.x,touchWorldPoint.y,touchWorldPoint.z);
+				referencePedala.transform.position=touchWorldPoint;
 		
 				// Within ±0.1 of rest, acceleration keeps its previous value; a dead band, not a
 				// reset.

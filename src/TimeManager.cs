@@ -90,7 +90,6 @@ public class TimeManager : MonoBehaviour, ITimer
         {
             t = TimeSpan.FromSeconds(timeInSeconds);
         }
-        string timeFormated = string.Format("{0:D2}:{1:D2}", t.Minutes, t.Seconds);
-        return timeFormated;
+        return string.Format("{0:D2}:{1:D2}", t.Minutes, t.Seconds);
     }
 }
