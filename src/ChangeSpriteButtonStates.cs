@@ -10,8 +10,8 @@ public class ChangeSpriteButtonStates : MonoBehaviour
 	private SpriteRenderer BG;
 	private IInput inputInterface;
 	private Vector3 currentScale;
-	private bool buttonPressedScale,
-				buttonPressedSprite;
+	private bool buttonHoveredScale,
+				buttonHoveredSprite;
 	
 	/// <summary>
 	/// Subscribes again when re-enabled; the first subscription is made in Start.
@@ -20,7 +20,7 @@ public class ChangeSpriteButtonStates : MonoBehaviour
 	{
 		if (inputInterface != null)
 		{
-			inputInterface.onButtonHover += ButtonPressed;
+			inputInterface.onButtonHover += ButtonHovered;
 		}
 	}
 
@@ -31,18 +31,18 @@ public class ChangeSpriteButtonStates : MonoBehaviour
 	{
 		if (inputInterface != null)
 		{
-			inputInterface.onButtonHover -= ButtonPressed;
+			inputInterface.onButtonHover -= ButtonHovered;
 		}
 	}
 	/// <summary>
 	/// Matching is by GameObject name, so every button sharing this name reacts to the same hover.
 	/// </summary>
-	void ButtonPressed(GameObject button)
+	void ButtonHovered(GameObject button)
 	{
 		if (button.name == gameObject.name)
 		{
-			buttonPressedScale = true;
-			buttonPressedSprite = true;
+			buttonHoveredScale = true;
+			buttonHoveredSprite = true;
 		}
 	}
 	
@@ -51,7 +51,7 @@ public class ChangeSpriteButtonStates : MonoBehaviour
 		BG = gameObject.GetComponent<SpriteRenderer> ();
         
 		inputInterface = (Singleton<GameManager>.Instance.GetInputManager ());
-		inputInterface.onButtonHover += ButtonPressed;
+		inputInterface.onButtonHover += ButtonHovered;
 		currentScale = gameObject.transform.localScale;
 	}
 	/// <summary>
@@ -61,7 +61,7 @@ public class ChangeSpriteButtonStates : MonoBehaviour
 	void ChangeSprite()
 	{
 		
-		if (buttonPressedSprite)
+		if (buttonHoveredSprite)
 		{
 			if (BG.sprite != hoverTexture)
 			{
@@ -74,7 +74,7 @@ public class ChangeSpriteButtonStates : MonoBehaviour
 				BG.sprite = normalTexture;
 			}
 		}
-		buttonPressedSprite = false;
+		buttonHoveredSprite = false;
 	}
 
 
@@ -84,7 +84,7 @@ public class ChangeSpriteButtonStates : MonoBehaviour
 	/// </summary>
 	void ChangeScale()
 	{
-		if (buttonPressedScale)
+		if (buttonHoveredScale)
 		{
 			if (transform.localScale == currentScale)
 			{
@@ -98,7 +98,7 @@ public class ChangeSpriteButtonStates : MonoBehaviour
 			}
 		}
 		
-		buttonPressedScale = false;
+		buttonHoveredScale = false;
 	}
 	
 	void Update ()

@@ -55,7 +55,7 @@ public class InGameInterfaceController : GenericInterfaceController
             tutorialPopUp.onChangeControl += HandleonChangeControl;
         }
 
-        loader.onPopupWasClosed += AddComponentsOnWheel;
+        loader.onPopupWasClosed += PopupClosed;
 
         for(int i=0;i<arrows.Length;i++) {
             // Expects ArrowControl0 and ArrowControl1 to exist; if one is missing, .gameObject on
@@ -107,7 +107,7 @@ public class InGameInterfaceController : GenericInterfaceController
     /// Runs on any popup close and drops the tutorial subscription, so later control changes from
     /// that popup are ignored.
     /// </summary>
-    void AddComponentsOnWheel(GameObject parent)
+    void PopupClosed(GameObject parent)
     {
         if (tutorialPopUp != null)
         {

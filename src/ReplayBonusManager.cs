@@ -34,10 +34,10 @@ public class ReplayBonusManager
         }
         else
         {
-            DateTime currentTimePlusAddedSeecons = DateTime.Now;
+            DateTime currentTime = DateTime.Now;
             long savedTicks = Convert.ToInt64(PlayerPrefs.GetString(saveName));
             DateTime oldTime = DateTime.FromBinary(savedTicks);
-            TimeSpan ts = currentTimePlusAddedSeecons.Subtract(oldTime);
+            TimeSpan ts = currentTime.Subtract(oldTime);
 
             if (PlayerPrefs.HasKey("consecutiveDays"))
             {
@@ -68,7 +68,7 @@ public class ReplayBonusManager
                 // Under a day: for example, stored 10:00 and now 15:30 leaves 18:30:00. Hours wrap
                 // past 24 because only Hours is formatted.
                 oldTime = oldTime.AddHours(24);
-                ts = oldTime.Subtract(currentTimePlusAddedSeecons);
+                ts = oldTime.Subtract(currentTime);
                  return String.Format("{0:D2}:{1:D2}:{2:D2}", 
                                  ts.Hours, 
                                  ts.Minutes,
@@ -98,10 +98,10 @@ public class ReplayBonusManager
 	    }
 	               
 
-		    DateTime currentTimePlusAddedSeecons = DateTime.Now;
+		    DateTime currentTime = DateTime.Now;
 		    long savedTicks = Convert.ToInt64(PlayerPrefs.GetString(saveName));
 		    DateTime oldTime = DateTime.FromBinary(savedTicks);
-		    TimeSpan ts = currentTimePlusAddedSeecons.Subtract(oldTime);
+		    TimeSpan ts = currentTime.Subtract(oldTime);
        
             return (int)ts.TotalMinutes / minutes;
             

@@ -127,14 +127,14 @@ public class SaveManager : ISave<GameProperties>,ISave<GeneralProperties>
         DebugMessages.Write("DeserializeProperties");
         // Set before each BinaryFormatter use to make Mono use its reflection serializer.
         System.Environment.SetEnvironmentVariable("MONO_REFLECTION_SERIALIZER", "yes");
-        MemoryStream TestStream = new MemoryStream(Convert.FromBase64String(content));
+        MemoryStream memoryStream = new MemoryStream(Convert.FromBase64String(content));
         BinaryFormatter deserializer = new BinaryFormatter();
         deserializer.Binder = new VersionDeserializationBinder();
         GameProperties returnData = new GameProperties();
         try
         {
 
-            returnData = deserializer.Deserialize(TestStream) as GameProperties;
+            returnData = deserializer.Deserialize(memoryStream) as GameProperties;
             DebugMessages.Write(" Deserialization success");
             TriggerLoadingDoneEvent(LoadMessages.SUCCESS);
             
@@ -233,13 +233,13 @@ public class SaveManager : ISave<GameProperties>,ISave<GeneralProperties>
     {
         DebugMessages.Write("DeserializeProperties");
         System.Environment.SetEnvironmentVariable("MONO_REFLECTION_SERIALIZER", "yes");
-        MemoryStream TestStream = new MemoryStream(Convert.FromBase64String(content));
+        MemoryStream memoryStream = new MemoryStream(Convert.FromBase64String(content));
         BinaryFormatter deserializer = new BinaryFormatter();
         deserializer.Binder = new VersionDeserializationBinder();
         GeneralProperties returnData = new GeneralProperties();
         try
         {
-            returnData = deserializer.Deserialize(TestStream) as GeneralProperties;
+            returnData = deserializer.Deserialize(memoryStream) as GeneralProperties;
             DebugMessages.Write(" Deserialization success");
             TriggerLoadingDoneEvent(LoadMessages.SUCCESS);
         }

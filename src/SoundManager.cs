@@ -201,12 +201,12 @@ public class SoundManager : MonoBehaviour, ISound
 
     public Object LoadSoundByName(string _soundName, string folderName = "")
     {
-        Object tempTexture = null;
+        Object tempAudio = null;
         if (folderName == string.Empty)
         {
             try
             {
-                tempTexture = Resources.Load(_soundName, typeof(AudioClip));
+                tempAudio = Resources.Load(_soundName, typeof(AudioClip));
             }
             catch
             {
@@ -217,7 +217,7 @@ public class SoundManager : MonoBehaviour, ISound
         {
             try
             {
-                tempTexture = Resources.Load(folderName + "/" + _soundName, typeof(AudioClip));
+                tempAudio = Resources.Load(folderName + "/" + _soundName, typeof(AudioClip));
             }
             catch
             {
@@ -225,7 +225,7 @@ public class SoundManager : MonoBehaviour, ISound
             }
         }
 
-        return tempTexture;
+        return tempAudio;
     }
     #endregion
     #region Play special SOUND METHODS
