@@ -98,8 +98,8 @@ public class GameManager : Singleton<GameManager>
 				SetGameStatus (new GameStatus ());
 		
 		
-				// Runs after line 113, so textManager is always set here even when multilanguage
-				// is off.
+				// Runs after the last SetTextManager call, so textManager is always set here even
+				// when multilanguage is off.
 				textManager.SetCurrentLanguage (SuportedLanguages.EN);
 				textManager.ReadXML ("GameTextXML");
 		

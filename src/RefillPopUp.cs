@@ -106,7 +106,7 @@ public class RefillPopUp : GenericPopup
             gameStatus.SaveGameStatus();
             // In game a purchase restarts the level at once; elsewhere the popup stays open for
             // more buys.
-            if (lastInterface == "InGameInterface")
+            if (lastInterface == GUIInterfaceNames.InGameInterface.ToString())
             {
                 DestroyPopup();
 
